@@ -1,0 +1,8 @@
+using LorvaTor;
+using UnityEngine;
+using UnityEngine.Events;
+
+public class AdsMediationManager : AdsMediationManagerBase
+{
+
+}

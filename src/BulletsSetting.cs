@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName="BulletsSetting", menuName="data/BulletsSetting", order = 1)]
+public class BulletsSetting : ScriptableObject
+{
+    public int bulletCountDefault;
+}

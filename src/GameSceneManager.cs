@@ -1,0 +1,8 @@
+using LorvaTor;
+using UnityEngine;
+
+[ExecutionOrder(-1)]
+public class GameSceneManager : GameSceneManagerBase
+{
+
+}

@@ -1,0 +1,9 @@
+using LorvaTor;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class InputManager : InputManagerBase
+{
+
+}

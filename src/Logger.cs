@@ -1,0 +1,17 @@
+using System.Diagnostics;
+using UnityEngine;
+
+public static class Logger
+{
+    [Conditional("ENABLE_LOGS")]
+    public static void DebugLog(string i_LogMsg)
+    {
+        Debug.Log(i_LogMsg);
+    }
+
+    [Conditional("ENABLE_LOGS")]
+    public static void DebugError(string i_LogMsg)
+    {
+        Debug.LogError(i_LogMsg);
+    }
+}

@@ -1,0 +1,14 @@
+using LorvaTor;
+using UnityEngine;
+
+namespace LorvaTor
+{
+    public class LevelManager : LevelManagerBase
+    {
+        public override void OnGame_Start()
+        {
+            base.OnGame_Start();
+        }
+
+    }
+}

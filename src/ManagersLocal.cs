@@ -1,0 +1,8 @@
+using Sirenix.OdinInspector;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ManagersLocal
+{
+}

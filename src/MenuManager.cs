@@ -1,0 +1,8 @@
+using LorvaTor;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MenuManager : MenuManagerBase
+{
+
+}

@@ -1,0 +1,7 @@
+using LorvaTor;
+using UnityEngine;
+
+public class PoolManager : PoolManagerBase
+{
+
+}

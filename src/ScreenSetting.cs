@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "ScreenSetting", menuName = "data/ScreenSetting", order = 1)]
+public class ScreenSetting : ScriptableObject {
+
+    public float screenDeltaWidth;
+}

@@ -1,0 +1,8 @@
+using Sirenix.OdinInspector;
+using Sirenix.Serialization;
+using UnityEngine;
+
+[System.Serializable]
+public class ScreenshotsEditor
+{
+}

@@ -1,0 +1,8 @@
+using LorvaTor;
+using Sirenix.OdinInspector;
+using UnityEngine;
+
+public class SoundManager : SoundManagerBase
+{
+
+}

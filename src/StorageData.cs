@@ -1,0 +1,8 @@
+using LorvaTor;
+using System;
+using UnityEngine;
+
+[Serializable]
+public class StorageData : StorageDataBase
+{
+}

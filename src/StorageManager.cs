@@ -1,0 +1,6 @@
+using LorvaTor;
+using UnityEngine;
+
+public class StorageManager : StorageManagerBase
+{
+}

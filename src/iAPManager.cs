@@ -1,0 +1,9 @@
+using LorvaTor;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.Purchasing;
+
+public class iAPManager : iAPManagerBase
+{
+
+}
