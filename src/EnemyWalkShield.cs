@@ -19,7 +19,7 @@ public class EnemyWalkShield : enemyWalkHealth
         if (isDie) {
             return false;
         }
-        if (aCollider2D != null && aHitType == HitType.GUN && aCollider2D.GetInstanceID() == headshotCollider.GetInstanceID() && mHealthNow == mHealthStart && mHealthNow - aDamage * mHeadshotDamageScale <= 0) {
+        if (aCollider2D != null && aHitType == HitType.BULLET && aCollider2D.GetInstanceID() == headshotCollider.GetInstanceID() && mHealthNow == mHealthStart && mHealthNow - aDamage * mHeadshotDamageScale <= 0) {
             mHealthNow = aDamage * mHeadshotDamageScale + 1;
         }
         return base.hit(aDamage, aKillOneShot, aCollider2D, aHitType, aHitDir);

@@ -52,6 +52,11 @@ public class FloorsManager
 		return null;
 	}
 
+	public Floor removeLastFloor()
+	{
+		return removeLastFloor(ScreenManager.getInstance().screenId);
+	}
+
 	public Floor getLastFloor(int aScreenId)
 	{
 		if (aScreenId >= mFloors.Count)
@@ -65,6 +70,11 @@ public class FloorsManager
 		}
 
 		return null;
+	}
+
+	public Floor getLastFloor()
+	{
+		return getLastFloor(ScreenManager.getInstance().screenId);
 	}
 
 	public Floor getFloor(int aScreenId, int aFloorId)
@@ -126,6 +136,11 @@ public class FloorsManager
 		}
 
 		mFloors[aScreenId].Add(aFloor);
+	}
+
+	public void addFloor(Floor aFloor)
+	{
+		addFloor(aFloor, ScreenManager.getInstance().screenId);
 	}
 
 	public void nextRoomActivate()

@@ -1,5 +1,6 @@
 using Assets.HeroEditor.Common.CharacterScripts;
 using HeroEditor.Common.Enums;
+using HeroEditor.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,7 +80,7 @@ public class MHWeaponControls : MonoBehaviour
 
     public void gunAttackStart()
     {
-        if(Character.WeaponType == WeaponType.Firearm1 || Character.WeaponType == WeaponType.Firearm2)
+        if(Character.WeaponType == WeaponType.Firearms1H || Character.WeaponType == WeaponType.Firearms2H)
             StartCoroutine(setAttackEndFrame());
     }
 
@@ -89,7 +90,7 @@ public class MHWeaponControls : MonoBehaviour
         if (aSpriteGroupEntry.Name.Equals(mNameWeapon) && !aForce)
         {
             //(무기 종류) 같으나 ammo count가 다른 경우, 총검의 경우 계속 DeckGun으로 유지된다......
-            if(Character.WeaponType == WeaponType.Firearm1 || Character.WeaponType == WeaponType.Firearm2)
+            if(Character.WeaponType == WeaponType.Firearms1H || Character.WeaponType == WeaponType.Firearms2H)
             {
                 if(Character.Firearm.AmmoShooted > 0 && WeaponSettingManager.getInstance().weaponUpgradeSettings.getOpenedWeaponDatas().Count == 1)
                 {
@@ -152,7 +153,7 @@ public class MHWeaponControls : MonoBehaviour
 
     public void attackStart()
     {
-        if (Character.WeaponType == WeaponType.Firearm1 || Character.WeaponType == WeaponType.Firearm2)
+        if (Character.WeaponType == WeaponType.Firearms1H || Character.WeaponType == WeaponType.Firearms2H)
         {
             if(!fixHorizontal)
             {
@@ -190,8 +191,8 @@ public class MHWeaponControls : MonoBehaviour
                 weapon = Character.BowRenderers[3].transform;
                 break;
 
-            case WeaponType.Firearm1:
-            case WeaponType.Firearm2:
+            case WeaponType.Firearms1H:
+            case WeaponType.Firearms2H:
                 rm = ArmR;
                 weapon = Character.Firearm.FireTransform;
                 break;

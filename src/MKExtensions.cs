@@ -21,7 +21,7 @@ public static class MKExtensions
         return null;
     }
 	
-    public static void removeAllChild(Transform aTransform)
+    public static void removeAllChild(this Transform aTransform)
     {
         if (!Application.isPlaying)
         {
@@ -38,7 +38,7 @@ public static class MKExtensions
         }
     }
 
-    public static void destroySafe(GameObject aGameObject)
+    public static void destroySafe(this GameObject aGameObject)
     {
         if (aGameObject != null)
         {

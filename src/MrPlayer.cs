@@ -298,8 +298,8 @@ public class MrPlayer : EntityBase
 
         MrPlayerStateManager.getInstance().walkToNextFloor(mActiveFloor);
 
-        if(mhSprite.character.WeaponType == WeaponType.Firearm1H ||
-            mhSprite.character.WeaponType == WeaponType.Firearm2H) {
+        if(mhSprite.character.WeaponType == WeaponType.Firearms1H ||
+            mhSprite.character.WeaponType == WeaponType.Firearms2H) {
             // Reloads only a firearm that has fired at least once, while bullets remain and rage
             // is off.
             if(mhSprite.character.Firearm.AmmoShooted > 0 

@@ -1,0 +1,79 @@
+// The host's part: what the Unity player and the project's scenes, prefabs and settings assets do
+// for the game's scripts. It registers the scenes, loads the boot scene, runs frames and carries
+// out the typed commands.
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+namespace Start
+{
+    public class GameHost
+    {
+        public const string BootSceneName = "Boot";
+
+        readonly TextWriter m_Out;
+
+        GameHost(TextWriter output) { m_Out = output; }
+
+        public bool HasQuit { get { return EngineLoop.QuitRequested; } }
+
+        /// <summary>Starts the game as a device does: data in the given folder, the remote settings service's answer in the given file (none: offline).</summary>
+        public static GameHost Start(string dataDirectory, string remoteSettingsFile, TextWriter output, TextWriter errors = null)
+        {
+            EngineLoop.Out = output;
+            EngineLoop.Err = errors ?? output;
+            string assets = Path.Combine(AppContext.BaseDirectory, "Data", "Assets");
+            EngineLoop.Reset(dataDirectory, assets);
+            EngineLoop.RemoteSettingsFile = remoteSettingsFile;
+            Settings.Apply();
+            EngineLoop.RegisterScene(BootSceneName, BootScene.Build);
+            EngineLoop.RegisterScene(Settings.MainSceneName, MainScene.Build);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(BootSceneName);
+            EngineLoop.Frame();
+            return new GameHost(output);
+        }
+
+        public void Execute(string line)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0 || parts[0].StartsWith("#")) { return; }
+            string arg = parts.Length > 1 ? parts[1].Trim() : "";
+            switch (parts[0].ToLowerInvariant())
+            {
+                case "help": Help(); break;
+                case "wait": EngineLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                case "key": EngineLoop.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); EngineLoop.Frame(); break;
+                case "pointer": Pointer(arg); break;
+                case "tap": Pointers.Tap(arg, m_Out); EngineLoop.Frame(); break;
+                case "down": Pointers.Down(arg, m_Out); EngineLoop.Frame(); break;
+                case "up": Pointers.Up(arg, m_Out); EngineLoop.Frame(); break;
+                case "screen": ScreenPrinter.Print(m_Out); break;
+                case "state": ScreenPrinter.PrintState(m_Out); break;
+                case "quit": Application.Quit(); break;
+                default: m_Out.WriteLine("Unknown command: " + parts[0] + " (type help)"); break;
+            }
+        }
+
+        void Pointer(string arg)
+        {
+            string[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            EngineLoop.SetPointer(new Vector3(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture), 0f));
+        }
+
+        void Help()
+        {
+            m_Out.WriteLine("Commands, one a line:");
+            m_Out.WriteLine("  tap NAME       press and release the UI control (or world object) of that name");
+            m_Out.WriteLine("  down NAME      press it and hold (up NAME releases it)");
+            m_Out.WriteLine("  up NAME        release it");
+            m_Out.WriteLine("  key NAME       press a key (Escape, R, G)");
+            m_Out.WriteLine("  pointer X Y    move the pointer to that screen position (pixels)");
+            m_Out.WriteLine("  wait SECONDS   let the game run for that much time (60 frames a second)");
+            m_Out.WriteLine("  screen         print what the player sees: screens, texts, buttons, world objects");
+            m_Out.WriteLine("  state          print the scenes, the framework's state and its event listeners");
+            m_Out.WriteLine("  help           this list");
+            m_Out.WriteLine("  quit           end the program (so does the end of input)");
+        }
+    }
+}

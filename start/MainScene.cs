@@ -1,0 +1,16 @@
+// The main scene, named by GameSettings.SceneSelection.AdditiveScene and loaded additively by
+// GameSceneManager: the framework's HUD references.
+using UnityEngine;
+
+namespace Start
+{
+    public static class MainScene
+    {
+        public static void Build()
+        {
+            GameObject hud = new GameObject("HUD");
+            HUDRefs refs = hud.AddComponent<HUDRefs>();
+            refs.HUDParent = hud.transform;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for Unity's UnityEngine.MeshRenderer, plain: renders the mesh of the MeshFilter beside it.
+namespace UnityEngine {
+    public class MeshRenderer : Renderer {
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.TextAsset, plain: a text file asset.
+namespace UnityEngine {
+    public class TextAsset : Object {
+        private readonly string m_Text;
+
+        public TextAsset(string text) {
+            m_Text = text;
+        }
+
+        public string text { get { return m_Text; } }
+
+        public override string ToString() {
+            return m_Text;
+        }
+    }
+}

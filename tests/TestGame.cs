@@ -1,0 +1,51 @@
+// Starts the program's own scenes through the start program, in a temporary data folder, with
+// everything it prints captured; commands are typed as a player types them.
+using System;
+using System.IO;
+using Start;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public sealed class TestGame : IDisposable
+    {
+        readonly StringWriter m_Output = new StringWriter();
+        readonly bool m_OwnsData;
+        public readonly string DataDirectory;
+        public GameHost Host { get; private set; }
+
+        public TestGame(string remoteSettingsJson = null, string dataDirectory = null)
+        {
+            m_OwnsData = dataDirectory == null;
+            DataDirectory = dataDirectory ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(DataDirectory);
+            string remote = null;
+            if (remoteSettingsJson != null)
+            {
+                remote = Path.Combine(DataDirectory, "remote-settings.json");
+                File.WriteAllText(remote, remoteSettingsJson);
+            }
+            Host = GameHost.Start(DataDirectory, remote, m_Output);
+        }
+
+        /// <summary>Starts the program again on the same data folder, as a player reopening the game.</summary>
+        public TestGame Restart() { return new TestGame(null, DataDirectory); }
+
+        public string Output { get { return m_Output.ToString(); } }
+
+        /// <summary>Runs the commands and returns what they printed.</summary>
+        public string Run(params string[] commands)
+        {
+            int start = m_Output.GetStringBuilder().Length;
+            foreach (string c in commands) { Host.Execute(c); }
+            return m_Output.ToString().Substring(start);
+        }
+
+        public void Dispose()
+        {
+            if (m_OwnsData) { try { Directory.Delete(DataDirectory, true); } catch (IOException) { } }
+        }
+    }
+}
