@@ -134,7 +134,7 @@ namespace UnityEngine
                 foreach (object e in (IList)value) { copy.Add(Copy(e, map)); }
                 return copy;
             }
-            if (type.IsSerializable || type.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializableAttribute"))
+            if ((type.Attributes & TypeAttributes.Serializable) != 0)
             {
                 object copy = RuntimeHelpers.GetUninitializedObject(type);
                 map[value] = copy;
