@@ -39,7 +39,19 @@ namespace Start
             string[] parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0 || parts[0].StartsWith("#")) { return; }
             string arg = parts.Length > 1 ? parts[1].Trim() : "";
-            switch (parts[0].ToLowerInvariant())
+            try
+            {
+                Run(parts[0].ToLowerInvariant(), arg);
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                m_Out.WriteLine("Can't do '" + line.Trim() + "': " + e.Message);
+            }
+        }
+
+        void Run(string command, string arg)
+        {
+            switch (command)
             {
                 case "help": Help(); break;
                 case "wait": EngineLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
@@ -51,7 +63,7 @@ namespace Start
                 case "screen": ScreenPrinter.Print(m_Out); break;
                 case "state": ScreenPrinter.PrintState(m_Out); break;
                 case "quit": Application.Quit(); break;
-                default: m_Out.WriteLine("Unknown command: " + parts[0] + " (type help)"); break;
+                default: m_Out.WriteLine("Unknown command: " + command + " (type help)"); break;
             }
         }
 
