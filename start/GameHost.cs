@@ -57,9 +57,9 @@ namespace Start
                 case "wait": EngineLoop.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
                 case "key": EngineLoop.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true)); EngineLoop.Frame(); break;
                 case "pointer": Pointer(arg); break;
-                case "tap": Pointers.Tap(arg, m_Out); EngineLoop.Frame(); break;
-                case "down": Pointers.Down(arg, m_Out); EngineLoop.Frame(); break;
-                case "up": Pointers.Up(arg, m_Out); EngineLoop.Frame(); break;
+                case "tap": EngineLoop.Post(() => Pointers.Tap(arg, m_Out)); EngineLoop.Frame(); break;
+                case "down": EngineLoop.Post(() => Pointers.Down(arg, m_Out)); EngineLoop.Frame(); break;
+                case "up": EngineLoop.Post(() => Pointers.Up(arg, m_Out)); EngineLoop.Frame(); break;
                 case "screen": ScreenPrinter.Print(m_Out); break;
                 case "state": ScreenPrinter.PrintState(m_Out); break;
                 case "quit": Application.Quit(); break;

@@ -1,5 +1,5 @@
 // The main scene, named by GameSettings.SceneSelection.AdditiveScene and loaded additively by
-// GameSceneManager: the framework's HUD references.
+// GameSceneManager: the framework's HUD references and the game's scene objects (GameScene).
 using UnityEngine;
 
 namespace Start
@@ -11,6 +11,7 @@ namespace Start
             GameObject hud = new GameObject("HUD");
             HUDRefs refs = hud.AddComponent<HUDRefs>();
             refs.HUDParent = hud.transform;
+            GameScene.Build();
         }
     }
 }

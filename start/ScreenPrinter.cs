@@ -28,6 +28,21 @@ namespace Start
             {
                 o.WriteLine("button " + b.name + (b.interactable ? "" : " (disabled)"));
             }
+            Camera cam = Camera.main;
+            if (cam != null)
+            {
+                Vector3 c = cam.transform.position;
+                o.WriteLine("camera at (" + c.x.ToString("0.00") + ", " + c.y.ToString("0.00") + "), size " + cam.orthographicSize.ToString("0.00"));
+            }
+            foreach (AudioSource a in Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && a.clip != null))
+            {
+                o.WriteLine("sound " + a.clip.name + " playing");
+            }
+            foreach (Floor f in Object.FindObjectsOfType<Floor>().Where(f => f.stairsSteps != null && f.stairsSteps.Count > 0).OrderBy(f => f.floorId))
+            {
+                Vector3 p = f.transform.position;
+                o.WriteLine("floor " + f.floorId + " at (" + p.x.ToString("0.00") + ", " + p.y.ToString("0.00") + "): stairs of " + f.stepsCount + " steps " + (f.isRight ? "rising right" : "rising left"));
+            }
             foreach (Transform t in Object.FindObjectsOfType<Transform>().Where(t => t.tag != "Untagged" && t.tag != "MainCamera"))
             {
                 Vector3 p = t.position;

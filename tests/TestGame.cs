@@ -2,6 +2,8 @@
 // everything it prints captured; commands are typed as a player types them.
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Start;
 using Xunit;
 
@@ -21,6 +23,7 @@ namespace Tests
             m_OwnsData = dataDirectory == null;
             DataDirectory = dataDirectory ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataDirectory);
+            ForgetEarlierStarts();
             string remote = null;
             if (remoteSettingsJson != null)
             {
@@ -28,6 +31,21 @@ namespace Tests
                 File.WriteAllText(remote, remoteSettingsJson);
             }
             Host = GameHost.Start(DataDirectory, remote, m_Output);
+        }
+
+        /// <summary>Each start is a fresh process on a device: the game's plain-C# singletons and
+        /// static flags hold nothing from an earlier start in this test process.</summary>
+        static void ForgetEarlierStarts()
+        {
+            foreach (Type t in typeof(MrPlayer).Assembly.GetTypes().Where(t => (t.Namespace == null || t.Namespace == "LorvaTor") && !t.ContainsGenericParameters))
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+                {
+                    if (f.IsLiteral || f.IsInitOnly) { continue; }
+                    if (f.Name == "sInstance" || f.Name == "s_Instance" || f.Name == "instance") { f.SetValue(null, null); }
+                }
+            }
+            LorvaTor.RemoteSettingsManager.s_WasLastUpdatedFromServer = false;
         }
 
         /// <summary>Starts the program again on the same data folder, as a player reopening the game.</summary>

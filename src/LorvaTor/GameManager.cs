@@ -6,6 +6,10 @@ namespace LorvaTor
 {
     public class GameManager : GameManagerBase
     {
-
+        public override void OnGame_Start()
+        {
+            base.OnGame_Start();
+            MKGameDataManager.getInstance().setGameStart();
+        }
     }
 }

@@ -54,6 +54,7 @@ namespace UnityEngine
             s_Sorted = null;
             s_Deferred.Clear();
             s_Destroys.Clear();
+            s_Posted.Clear();
             s_Resources.Clear();
             s_FixedAccumulator = 0f;
             s_AssetDepth = 0;
@@ -90,6 +91,11 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key) { Input.Queue(key); }
 
+        static readonly List<Action> s_Posted = new List<Action>();
+
+        /// <summary>Runs the action in the next frame, where the event system delivers input (before Update).</summary>
+        public static void Post(Action action) { s_Posted.Add(action); }
+
         public static void SetPointer(Vector3 position) { Input.mousePosition = position; }
 
         /// <summary>Runs frames until the given game time (unscaled) has passed or the app quits.</summary>
@@ -103,6 +109,7 @@ namespace UnityEngine
         {
             Time.BeginFrame();
             Input.BeginFrame();
+            ProcessDestroys(true);
             SceneManagement.SceneManager.ProcessLoads();
             RunStarts();
             s_FixedAccumulator += Time.deltaTime;
@@ -114,6 +121,9 @@ namespace UnityEngine
                 EngineHooks.RaiseFixedStep();
                 Time.s_InFixedStep = false;
             }
+            Action[] posted = s_Posted.ToArray();
+            s_Posted.Clear();
+            foreach (Action a in posted) { a(); }
             ForEachRunning(mb => Messages.Call(mb, "Update", null), "Update");
             foreach (MonoBehaviour mb in Sorted())
             {
@@ -133,7 +143,7 @@ namespace UnityEngine
                     foreach (Coroutine c in mb.m_Coroutines.ToArray()) { c.Step(Coroutine.Phase.EndOfFrame); }
                 }
             }
-            ProcessDestroys();
+            ProcessDestroys(false);
             SceneManagement.SceneManager.ProcessUnloads();
         }
 
@@ -230,9 +240,16 @@ namespace UnityEngine
             s_Destroys.Add(new KeyValuePair<Object, float>(obj, delay));
         }
 
-        static void ProcessDestroys()
+        static void ProcessDestroys(bool immediateOnly)
         {
             if (s_Destroys.Count == 0) { return; }
+            if (immediateOnly)
+            {
+                List<Object> now = s_Destroys.Where(d => d.Value <= 0f).Select(d => d.Key).ToList();
+                s_Destroys.RemoveAll(d => d.Value <= 0f);
+                foreach (Object o in now) { if (Object.IsAlive(o)) { DestroyNow(o); } }
+                return;
+            }
             List<KeyValuePair<Object, float>> due = new List<KeyValuePair<Object, float>>();
             for (int i = s_Destroys.Count - 1; i >= 0; i--)
             {

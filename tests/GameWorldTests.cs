@@ -1,0 +1,197 @@
+// G1-G4 and the start of G11, through the start program's own scenes; then the rules they rest on
+// (floor generation, entity states).
+using System;
+using System.Linq;
+using System.Reflection;
+using LorvaTor;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class GameWorldTests
+    {
+        static TestGame NewGame() { return new TestGame(); }
+
+        /// <summary>Tap to start, as the welcome screen's start button does (framework GameManager.OnGame_Start).</summary>
+        static string StartGame(TestGame game)
+        {
+            string o = game.Run("wait 1");
+            Managers.Instance.Global.Game.OnGame_Start();
+            return o;
+        }
+
+        static void WaitUntil(TestGame game, Func<bool> condition, float maxSeconds)
+        {
+            for (float t = 0f; t < maxSeconds && !condition(); t += 0.1f) { game.Run("wait 0.1"); }
+            Assert.True(condition(), "condition not met within " + maxSeconds + " s");
+        }
+
+        static EnemyBase[] Enemies() { return UnityEngine.Object.FindObjectsOfType<EnemyBase>(); }
+
+        [Fact]
+        public void G1_GameBoot_PlaysMusic01_SetsLevelColourAndCamera()
+        {
+            using TestGame game = NewGame();
+            string screen = game.Run("wait 0.5", "screen");
+            Assert.Contains("sound music01 playing", screen);
+            Camera cam = Camera.main;
+            Color expected = UnityEngine.Object.FindObjectOfType<ColorCamera>().levelColorSetting.levelColorDatas[0].bacground;
+            Assert.Equal(expected.ToString(), cam.backgroundColor.ToString());
+            // MKCameraMinWidth widened the view to its minimum half width.
+            Assert.True(cam.orthographicSize * cam.aspect >= 4.49f);
+        }
+
+        [Fact]
+        public void G2_World_FloorsWithStairsAmmoAndBarrels_CameraFollowsHero()
+        {
+            using TestGame game = NewGame();
+            string screen = game.Run("wait 0.5", "screen");
+            Assert.Contains("floor 0 at (0.00, 0.00): stairs of", screen);
+            Assert.Contains("floor 3 at", screen);
+            Assert.Contains("ammo Ammo(Clone)", screen);
+            Assert.Contains("barrel Barrel(Clone)", screen);
+            float camStart = Camera.main.transform.position.y;
+            StartGame(game);
+            WaitUntil(game, () => MrPlayer.getInstance().activeFloor != null && MrPlayer.getInstance().activeFloor.floorId == 1, 10f);
+            game.Run("wait 2");
+            Assert.True(Camera.main.transform.position.y > camStart + 1f, "the camera rose with the hero");
+        }
+
+        [Fact]
+        public void G3_Hero_ClimbsToAttackSpot_ThenClimbsOnWhenFloorIsCleared()
+        {
+            using TestGame game = NewGame();
+            StartGame(game);
+            MrPlayer hero = MrPlayer.getInstance();
+            Assert.Contains("player Hero at (3.00, 0.00)", game.Run("screen"));
+            WaitUntil(game, () => Enemies().Length > 0, 10f);
+            Floor floor1 = FloorsManager.getInstance().getFloor(0, 1);
+            Assert.Equal(1, hero.activeFloor.floorId);
+            Assert.Equal(floor1.isRight ? -3f : 3f, hero.transform.position.x, 2);
+            Assert.Equal(floor1.transform.position.y, hero.transform.position.y, 1);
+
+            game.Run("wait 0.1");
+            foreach (EnemyBase e in Enemies()) { e.hit(99, true, null, EnemyBase.HitType.BULLET, Vector2.right); }
+            WaitUntil(game, () => hero.activeFloor.floorId == 2 && Mathf.Abs(Mathf.Abs(hero.transform.position.x) - 3f) < 0.01f, 10f);
+            Floor floor2 = FloorsManager.getInstance().getFloor(0, 2);
+            Assert.Equal(floor2.isRight ? -3f : 3f, hero.transform.position.x, 2);
+        }
+
+        [Fact]
+        public void G4_Enemies_SpawnAroundHero_AndWalkToIt_DownTheStairs()
+        {
+            using TestGame game = NewGame();
+            StartGame(game);
+            WaitUntil(game, () => Enemies().Length > 0, 10f);
+            game.Run("wait 0.1");
+            MrPlayer hero = MrPlayer.getInstance();
+            Assert.Contains("enemy Enemy(Clone)", game.Run("screen"));
+            EnemyBase[] enemies = Enemies();
+            Assert.All(enemies, e => Assert.InRange(e.activeFloor.floorId, hero.activeFloor.floorId - 1, hero.activeFloor.floorId + 1));
+            EnemyBase above = enemies.FirstOrDefault(e => e.activeFloor.floorId > hero.activeFloor.floorId);
+            Assert.NotNull(above);
+            float distance = Vector3.Distance(above.transform.position, hero.transform.position);
+            game.Run("wait 1");
+            Assert.True(Vector3.Distance(above.transform.position, hero.transform.position) < distance, "the enemy came closer");
+            WaitUntil(game, () => above == null || above.activeFloor.floorId == hero.activeFloor.floorId, 15f);
+        }
+
+        [Fact]
+        public void G11_EnemyReachingHero_KillsIt_AndOpensContinueCanvas()
+        {
+            using TestGame game = NewGame();
+            StartGame(game);
+            WaitUntil(game, () => UnityEngine.Object.FindObjectOfType<CanvasContinue>() != null, 30f);
+            string screen = game.Run("screen");
+            Assert.Contains("text Title: Continue?", screen);
+            Assert.Contains("button Continue Button", screen);
+            Assert.Contains("button Close Button", screen);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.False(MKGameDataManager.getInstance().isGameOver());
+        }
+
+        // *** rules
+
+        [Fact]
+        public void Floors_StackWithoutGaps_AlternateSides_AndStepsRise()
+        {
+            using TestGame game = NewGame();
+            game.Run("wait 0.2");
+            Floor previous = FloorsManager.getInstance().getFloor(0, 0);
+            for (int id = 1; id <= 3; id++)
+            {
+                Floor floor = FloorsManager.getInstance().getFloor(0, id);
+                Assert.Equal(previous.transform.position.y + previous.height - 0.01f, floor.transform.position.y, 3);
+                Assert.NotEqual(previous.isRight, floor.isRight);
+                for (int i = 0; i < floor.stepsCount; i++)
+                {
+                    Assert.Equal(floor.stairsStepSetting.stepHeight, floor.stairsSteps[i].stepUp.position.y - floor.stairsSteps[i].step01.position.y, 3);
+                    Assert.Equal(floor.isRight, floor.stairsSteps[i].stepUp.position.x > floor.stairsSteps[i].step01.position.x);
+                }
+                previous = floor;
+            }
+            // The level has 3 floors: the one above them is hidden behind the background.
+            Assert.False(FloorsManager.getInstance().getFloor(0, 4).gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void GotoPosition_MovesAtTheEntityVelocity_ThenCompletes()
+        {
+            using TestGame game = NewGame();
+            Walker w = new GameObject("Walker").AddComponent<Walker>();
+            w.velocity = 2f;
+            game.Run("wait 0.1");
+            w.GoTo(new Vector3(4f, 0f, 0f));
+            game.Run("wait 1");
+            Assert.Equal(2f, w.transform.position.x, 1);
+            Assert.Equal(0, w.Completed);
+            game.Run("wait 1.1");
+            Assert.Equal(4f, w.transform.position.x, 3);
+            Assert.Equal(1, w.Completed);
+        }
+
+        [Fact]
+        public void GotoStairsUp_WalksEveryStepOfItsFloor_ToTheTop()
+        {
+            using TestGame game = NewGame();
+            game.Run("wait 0.2");
+            Floor floor = FloorsManager.getInstance().getFloor(0, 0);
+            Walker w = new GameObject("Walker").AddComponent<Walker>();
+            w.velocity = 5f;
+            w.transform.position = floor.stairsSteps[0].step01.position;
+            game.Run("wait 0.1");
+            w.ClimbFrom(floor);
+            game.Run("wait 1");
+            Assert.Equal(0, w.Completed);
+            Assert.True(w.StepsStarted > 0 && w.StepsStarted < floor.stepsCount);
+            game.Run("wait 5");
+            Assert.Equal(1, w.Completed);
+            Assert.Equal(floor.stepsCount, w.StepsStarted);
+            Assert.Equal(floor.stairsSteps[floor.stepsCount - 1].stepUp.position, w.transform.position);
+        }
+
+        /// <summary>A bare entity that runs the game's move states.</summary>
+        public class Walker : EntityBase
+        {
+            public int Completed;
+            public int StepsStarted;
+            EntityStateGotoPosition m_Go;
+            EntityStateGotoStairsUp m_Up;
+
+            protected override void start()
+            {
+                base.start();
+                m_Go = new EntityStateGotoPosition(this, "go");
+                m_Up = new EntityStateGotoStairsUp(this);
+                mStates.Add(m_Go);
+                mStates.Add(m_Up);
+            }
+
+            public void GoTo(Vector3 p) { m_Go.endPosition = p; activateState(m_Go); }
+            public void ClimbFrom(Floor f) { mActiveFloor = f; activateState(m_Up); }
+            public override void stateCompleted(EntityStateBase s) { Completed++; }
+            public override void stateStepStarted(EntityStateBase s) { StepsStarted++; }
+        }
+    }
+}
