@@ -17,6 +17,10 @@ public class MHBullet : Projectile
         mHitBarrelCollider = null;
         mHitShieldCollider = null;
         mIsWork = true;
+        FirearmSetting firearmSetting = WeaponSettingManager.getInstance().getWeaponDataActive().firearmSetting;
+        init(firearmSetting.damage, firearmSetting.killOneShot);
+        WeaponManager.getInstance().bulletData.addBullet(-1);
+        WeaponManager.getInstance().bulletData.bulletCreated();
     }
     public void init(int aDamage, bool aKillOneShot)
     {

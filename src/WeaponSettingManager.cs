@@ -54,7 +54,7 @@ public class WeaponSettingManager
     }
     public SpriteGroupEntry getMeleeActive()
     {
-        return null;
+        return getMelee(null);
     }
     public WeaponUpgradeSettings.WeaponData getWeaponDataActive()
     {

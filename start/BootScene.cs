@@ -1,5 +1,6 @@
 // The boot scene, as the project's first scene holds it: LifeCycleManager, and Managers with every
-// framework manager, each on its own object, wired into Managers.Global as the inspector would.
+// framework manager, each on its own object, wired into Managers.Global as the inspector would; then
+// the framework's screens and services (FrameworkScreens).
 using LorvaTor;
 using UnityEngine;
 
@@ -28,6 +29,7 @@ namespace Start
             g.Notifications = Add<NotificationsManager>(root);
             g.Analytics = Add<LorvaTor.AnalyticsManager>(root);
             g.RemoteSettings = Add<RemoteSettingsManager>(root);
+            FrameworkScreens.Build(g);
         }
 
         internal static T Add<T>(GameObject parent) where T : Component

@@ -18,12 +18,13 @@ namespace Start
 
         public bool HasQuit { get { return EngineLoop.QuitRequested; } }
 
-        /// <summary>Starts the game as a device does: data in the given folder, the remote settings service's answer in the given file (none: offline).</summary>
-        public static GameHost Start(string dataDirectory, string remoteSettingsFile, TextWriter output, TextWriter errors = null)
+        /// <summary>Starts the game as a device does: data in the given folder, the remote settings service's answer in the given file (none: offline).
+        /// The project's Assets folder (Application.dataPath: the Android manifest) is the one shipped beside the program unless another is given.</summary>
+        public static GameHost Start(string dataDirectory, string remoteSettingsFile, TextWriter output, TextWriter errors = null, string assetsDirectory = null)
         {
             EngineLoop.Out = output;
             EngineLoop.Err = errors ?? output;
-            string assets = Path.Combine(AppContext.BaseDirectory, "Data", "Assets");
+            string assets = assetsDirectory ?? Path.Combine(AppContext.BaseDirectory, "Data", "Assets");
             EngineLoop.Reset(dataDirectory, assets);
             EngineLoop.RemoteSettingsFile = remoteSettingsFile;
             Settings.Apply();
@@ -62,6 +63,7 @@ namespace Start
                 case "up": EngineLoop.Post(() => Pointers.Up(arg, m_Out)); EngineLoop.Frame(); break;
                 case "screen": ScreenPrinter.Print(m_Out); break;
                 case "state": ScreenPrinter.PrintState(m_Out); break;
+                case "editor": EditorCommand.Run(arg, m_Out); break;
                 case "quit": Application.Quit(); break;
                 default: m_Out.WriteLine("Unknown command: " + command + " (type help)"); break;
             }
@@ -84,6 +86,8 @@ namespace Start
             m_Out.WriteLine("  wait SECONDS   let the game run for that much time (60 frames a second)");
             m_Out.WriteLine("  screen         print what the player sees: screens, texts, buttons, world objects");
             m_Out.WriteLine("  state          print the scenes, the framework's state and its event listeners");
+            m_Out.WriteLine("  editor PATH [VALUE]  the editor's inspector on GameSettings: print or set a member, or call a");
+            m_Out.WriteLine("                 method (About.OpenAppStoreURL, AdsMediation.SDKVersions.0.Open, General.FacebookAppId 123)");
             m_Out.WriteLine("  help           this list");
             m_Out.WriteLine("  quit           end the program (so does the end of input)");
         }

@@ -31,7 +31,12 @@ namespace Start
             a.HeadshotEffect = HeadshotEffect();
             a.EnemySkins.Add(Skin("Enemy Skin 1"));
             a.EnemySkins.Add(Skin("Enemy Skin 2"));
-            a.Enemy = Enemy(a);
+            a.Enemy = Enemy<EnemyWalk>(a, "Enemy");
+            a.EnemyHealth = EnemyHealth<enemyWalkHealth>(a, "Enemy Health", 2, 3);
+            a.EnemyShield = EnemyShield(a);
+            a.EnemyDynamite = EnemyDynamite(a);
+            a.Boss = Boss(a);
+            a.BulletBar = BulletBar();
             a.Landmine = Landmine(a.Explosion);
             a.LandmineChoose = LandmineChoose();
             a.UpgradeCanvas = TextCanvas("CanvasUpgrade", "upgrade");
@@ -84,6 +89,8 @@ namespace Start
             e.timeFinish = 0.3f;
             e.timeToDestroy = 1f;
             e.colliderExplosion = Box(go, 2.5f, 2.5f, 0f);
+            // Off until the blast starts (Explosion02 switches it on after timeStart).
+            e.colliderExplosion.enabled = false;
             go.AddComponent<Rigidbody2D>();
             return go;
         }
@@ -229,6 +236,9 @@ namespace Start
         internal static Character Character(GameObject parent, string name, bool firearm)
         {
             GameObject go = parent == null ? new GameObject(name) : Child(parent, name);
+            // The art faces right; the prefab mirrors it, so that an unflipped entity faces left and
+            // a flipped one (x scale -1) faces right, as the game's scripts turn them.
+            go.transform.localScale = new Vector3(-1f, 1f, 1f);
             MHSprite sprite = go.AddComponent<MHSprite>();
             Character c = go.AddComponent<Character>();
             sprite.character = c;
@@ -257,11 +267,11 @@ namespace Start
             return Character(null, name, false).gameObject;
         }
 
-        static GameObject Enemy(GameAssets a)
+        static GameObject Enemy<T>(GameAssets a, string name) where T : EnemyWalk
         {
-            GameObject go = new GameObject("Enemy");
+            GameObject go = new GameObject(name);
             go.tag = "enemy";
-            EnemyWalk e = go.AddComponent<EnemyWalk>();
+            T e = go.AddComponent<T>();
             go.AddComponent<Rigidbody2D>();
             Box(go, 0.6f, 0.9f, 0.45f);
             e.headshotCollider = Box(go, 0.4f, 0.35f, 1.1f);
@@ -285,6 +295,73 @@ namespace Start
             animator.AddClipEvent("isDie", 1f, "destroyGameObject");
             animator.AddClipEvent("isDieMelee", 1f, "destroyGameObject");
             go.AddComponent<MKDestroyer>();
+            return go;
+        }
+
+        static GameObject EnemyHealth<T>(GameAssets a, string name, int healthMin, int healthMax) where T : enemyWalkHealth
+        {
+            GameObject go = Enemy<T>(a, name);
+            T e = go.GetComponent<T>();
+            e.healthSetting = new MKRangeIntValue(healthMin, healthMax);
+            e.gunHitAnimationData = new enemyWalkHealth.HitAnimationData { time = new MKRangeValue(0.1f, 0.1f), distance = new MKRangeValue(0.1f, 0.1f) };
+            e.meleeHitAnimationData = new enemyWalkHealth.HitAnimationData { time = new MKRangeValue(0.2f, 0.2f), distance = new MKRangeValue(0.5f, 0.5f) };
+            return go;
+        }
+
+        static GameObject EnemyShield(GameAssets a)
+        {
+            GameObject go = EnemyHealth<EnemyWalkShield>(a, "Enemy Shield", 1, 1);
+            // The shield is held in front (an unflipped enemy faces left).
+            GameObject shieldGo = Child(go, "Shield", -0.45f, 0.6f);
+            shieldGo.tag = "shield";
+            Box(shieldGo, 0.2f, 1.0f, 0f);
+            Shield shield = shieldGo.AddComponent<Shield>();
+            shield.health = new MKRangeIntValue(3, 3);
+            shield.deadShieldPrefab = DeadPart("Dead Shield");
+            go.GetComponent<EnemyWalkShield>().shield = shield;
+            return go;
+        }
+
+        static GameObject EnemyDynamite(GameAssets a)
+        {
+            GameObject go = EnemyHealth<EnemyDynamite>(a, "Enemy Dynamite", 1, 1);
+            EnemyDynamite e = go.GetComponent<EnemyDynamite>();
+            // The dynamite goes off when its carrier dies; it has no collider of its own.
+            GameObject dynamite = Sprite("Dynamite", "Untagged");
+            Barrel b = dynamite.AddComponent<Barrel>();
+            b.explosionPrefab = a.Explosion;
+            b.explosionDamage = 3;
+            e.dynamitePrefab = dynamite;
+            e.isDynamiteDie = true;
+            return go;
+        }
+
+        static GameObject Boss(GameAssets a)
+        {
+            GameObject go = EnemyHealth<EnemyBossSimple>(a, "Boss", 1, 1);
+            EnemyBossSimple e = go.GetComponent<EnemyBossSimple>();
+            e.bossSettings = a.Bosses;
+            e.killTheEnemy = Art.Renderer(Child(go, "Kill The Enemy", 0f, 2f)).transform;
+            return go;
+        }
+
+        /// <summary>The bar over the hero's head: one icon a round in the magazine, and the
+        /// unlimited sign that blinks in rage.</summary>
+        static GameObject BulletBar()
+        {
+            GameObject go = new GameObject("Bullet Bar");
+            PlayerMagazineBar02 bar = go.AddComponent<PlayerMagazineBar02>();
+            go.AddComponent<Animator>();
+            bar.maxAmmoDraw = 10;
+            bar.deltaPosBulletAmmo = 0.12f;
+            bar.animationData = new PlayerMagazineBar02.AnimationData { timeToAlpha = 0.2f, timeAlpha = 0.2f };
+            bar.unlimitedSprite = Art.Renderer(Child(go, "Unlimited"));
+            bar.bulletIconTransform = Child(go, "Icons").transform;
+            GameObject ammo = Sprite("Bullet Icon", "Untagged");
+            FlyPart fly = ammo.AddComponent<FlyPart>();
+            fly.lifeTime = 0.5f;
+            fly.enabled = false;
+            bar.bulletAmmoPrefab = ammo;
             return go;
         }
 

@@ -123,7 +123,7 @@ namespace Start
             player.delayToReady = new MKRangeValue(0.3f, 0.3f);
             player.delayToNextFloor = new MKRangeValue(0.5f, 0.5f);
             player.attackPositionX = 3f;
-            player.bulletBarData = new MrPlayer.BulletBarData();
+            player.bulletBarData = new MrPlayer.BulletBarData { bulletBarPrefab = a.BulletBar, bulletBarPosition = Child(go, "Bullet Bar Position", 0f, 1.6f).transform };
 
             Character character = GamePrefabs.Character(go, "Sprite", true);
             player.mhSprite = character.GetComponent<MHSprite>();
@@ -133,9 +133,10 @@ namespace Start
             character.Animator.AddClipEvent("Slash", 0.1f, "CustomEvent", "Hit");
             character.Animator.AddClipEvent("Slash", 0.3f, "CustomEvent", "hitFinish");
 
-            GameObject swordGo = Child(go, "Sword", 0.5f, 0.6f);
+            // The slash reaches past the protector, who stands in front of the hero.
+            GameObject swordGo = Child(go, "Sword", -1.1f, 0.6f);
             BoxCollider2D swordBox = swordGo.AddComponent<BoxCollider2D>();
-            swordBox.size = new Vector2(1.2f, 1.2f);
+            swordBox.size = new Vector2(2.2f, 1.2f);
             swordBox.isTrigger = true;
             swordGo.AddComponent<AudioSource>();
             Sword sword = swordGo.AddComponent<Sword>();

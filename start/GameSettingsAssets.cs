@@ -25,7 +25,7 @@ namespace Start
         public BossSettings Bosses;
         // Prefabs.
         public GameObject Bullet, Ammo, Barrel, Explosion, Floor, Stairs, Decor, Grass, Background;
-        public GameObject Enemy, HealthBar, DeadHead, DeadBody, HeadshotEffect, SlashEffect;
+        public GameObject Enemy, EnemyHealth, EnemyShield, EnemyDynamite, Boss, BulletBar, HealthBar, DeadHead, DeadBody, HeadshotEffect, SlashEffect;
         public List<GameObject> EnemySkins = new List<GameObject>();
         public GameObject Landmine, LandmineChoose, FloorGradient;
         public GameObject GameMenuCanvas, ContinueCanvas, GameOverCanvas, WinCanvas, PauseCanvas, UpgradeCanvas;
@@ -107,7 +107,7 @@ namespace Start
             a.AmmoSpawn.maxStepPos = 1;
 
             a.Rage = New<RageSetting>();
-            a.Rage.countHeadshots = 5;
+            a.Rage.countHeadshots = 3;
             a.Rage.timeRage = 6f;
             a.Rage.animationTimeOn = 0.5f;
             a.Rage.animationTimeOff = 0.5f;
@@ -132,11 +132,31 @@ namespace Start
                 Level(3, 1.2f, 0.8f, 0.6f, new MKRangeIntValue(1, 1), new MKRangeIntValue(1, 2)),
                 Level(4, 1.5f, 0.7f, 0.6f, new MKRangeIntValue(1, 2), new MKRangeIntValue(2, 3)),
             };
+            // The second level brings every kind of enemy, and a boss after its last floor.
+            a.Levels.levels[1].enemies = new List<LevelData04.EnemyChance>
+            {
+                new LevelData04.EnemyChance { enemy = EnemyBase.EnemyType.WALK, chance = 2 },
+                new LevelData04.EnemyChance { enemy = EnemyBase.EnemyType.WALK_HEALTH, chance = 1 },
+                new LevelData04.EnemyChance { enemy = EnemyBase.EnemyType.WALK_SHIELD, chance = 1 },
+                new LevelData04.EnemyChance { enemy = EnemyBase.EnemyType.WALK_DYNAMITE, chance = 1 },
+            };
+            a.Bosses.bossDatas.Add(new BossSettings.BossData
+            {
+                bossPrefab = a.Boss,
+                bossSkinPrefabs = a.EnemySkins,
+                levelId = 1,
+                health = new MKRangeIntValue(12, 12),
+                velocity = new MKRangeValue(0.6f, 0.6f),
+                enemyWaveData = new LevelData04.WaveData { waveCount = new MKRangeIntValue(1, 1), squadCountInWave = new MKRangeIntValue(1, 1), enemyCountInSquad = new MKRangeIntValue(1, 2), waveDelay = new MKRangeValue(4f, 4f) },
+            });
 
             a.EnemyPrefabs = New<EnemyPrefabSettings>();
             a.EnemyPrefabs.enemyPrefabs = new List<EnemyPrefabSettings.EnemyPrefabData>
             {
                 new EnemyPrefabSettings.EnemyPrefabData { type = EnemyBase.EnemyType.WALK, prefab = a.Enemy, skins = a.EnemySkins },
+                new EnemyPrefabSettings.EnemyPrefabData { type = EnemyBase.EnemyType.WALK_HEALTH, prefab = a.EnemyHealth, skins = a.EnemySkins },
+                new EnemyPrefabSettings.EnemyPrefabData { type = EnemyBase.EnemyType.WALK_SHIELD, prefab = a.EnemyShield, skins = a.EnemySkins },
+                new EnemyPrefabSettings.EnemyPrefabData { type = EnemyBase.EnemyType.WALK_DYNAMITE, prefab = a.EnemyDynamite, skins = a.EnemySkins },
             };
             a.EnemyPrefabs.headshotSounds = new List<string> { "headshot01" };
             a.EnemyPrefabs.healthBarPrefabs = a.HealthBar;
@@ -151,7 +171,7 @@ namespace Start
             a.Graphic = New<MrSTAGraphicSetting>();
             a.Graphic.showEnemiesHealthBar = true;
             a.Graphic.showHeadshotEffect = true;
-            a.Graphic.showPlayerBulletBar = false;
+            a.Graphic.showPlayerBulletBar = true;
 
             a.Landmines = New<LandmineSetting>();
             a.Landmines.timeReload = 10f;
@@ -171,21 +191,25 @@ namespace Start
             a.Configuration.levelRateUs = new List<int> { 2 };
 
             FirearmSetting pistol = Firearm("Pistol", 1, false, 7, 12, 0, 0);
+            FirearmSetting shotgun = Firearm("Shotgun", 2, false, 5, 8, 0, 0);
             FirearmSetting rifle = Firearm("Rifle", 1, false, 20, 30, 15, 2);
             a.WeaponUpgrades = New<WeaponUpgradeSettings>();
             a.WeaponUpgrades.weaponDatas = new List<WeaponUpgradeSettings.WeaponData>
             {
                 new WeaponUpgradeSettings.WeaponData { firearmSetting = pistol },
+                new WeaponUpgradeSettings.WeaponData { firearmSetting = shotgun },
                 new WeaponUpgradeSettings.WeaponData { firearmSetting = rifle },
             };
 
             a.SpriteCollection = New<SpriteCollection>();
             a.SpriteCollection.Firearms1H.Add(new SpriteGroupEntry { Name = "Pistol", Sprites = new List<Sprite> { Art.Sprite() } });
+            a.SpriteCollection.Firearms2H.Add(new SpriteGroupEntry { Name = "Shotgun", Sprites = new List<Sprite> { Art.Sprite() } });
             a.SpriteCollection.Firearms2H.Add(new SpriteGroupEntry { Name = "Rifle", Sprites = new List<Sprite> { Art.Sprite() } });
             a.SpriteCollection.MeleeWeapon1H.Add(new SpriteGroupEntry { Name = "Sword", Sprites = new List<Sprite> { Art.Sprite() } });
 
             a.FirearmCollection = New<FirearmCollection>();
             a.FirearmCollection.Firearms.Add(new FirearmParams { Name = "Pistol", weaponType = WeaponType.Firearms1H, MagazineCapacity = 7, FireRateInMinute = 240f, ProjectilePrefab = a.Bullet, ProjectileSpeed = 20f, ReloadTime = 1f });
+            a.FirearmCollection.Firearms.Add(new FirearmParams { Name = "Shotgun", weaponType = WeaponType.Firearms2H, MagazineCapacity = 5, FireRateInMinute = 90f, ProjectilePrefab = a.Bullet, ProjectileSpeed = 18f, ReloadTime = 1.2f });
             a.FirearmCollection.Firearms.Add(new FirearmParams { Name = "Rifle", weaponType = WeaponType.Firearms2H, MagazineCapacity = 20, FireRateInMinute = 600f, ProjectilePrefab = a.Bullet, ProjectileSpeed = 25f, ReloadTime = 1.5f });
 
             a.Audio = New<MKAudioManagerSetting>();

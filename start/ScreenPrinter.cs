@@ -1,5 +1,6 @@
-// Prints what a player would see (the open screens, the active texts and buttons, the tagged world
-// objects with their positions), and, for `state`, the scenes and the framework's state.
+// Prints what a player would see (the open screens, the active texts and buttons, icon toggles and
+// partly filled images, the tagged world objects with their positions), and, for `state`, the
+// scenes and the framework's state.
 using System.Collections;
 using System.IO;
 using System.Linq;
@@ -20,13 +21,22 @@ namespace Start
             {
                 o.WriteLine("screen " + s.name);
             }
-            foreach (Text t in Object.FindObjectsOfType<Text>().Where(Visible))
+            // A button's label that only repeats the button's name is printed with the button.
+            foreach (Text t in Object.FindObjectsOfType<Text>().Where(Visible).Where(t => t.transform.parent == null || t.transform.parent.GetComponent<Button>() == null || t.text != t.transform.parent.name))
             {
                 o.WriteLine("text " + t.name + ": " + t.text);
             }
             foreach (Button b in Object.FindObjectsOfType<Button>().Where(Visible))
             {
                 o.WriteLine("button " + b.name + (b.interactable ? "" : " (disabled)"));
+            }
+            foreach (ImageToggle t in Object.FindObjectsOfType<ImageToggle>().Where(Visible))
+            {
+                o.WriteLine("toggle " + t.name + ": " + (t.OnImage != null && t.OnImage.gameObject.activeSelf ? "on" : "off"));
+            }
+            foreach (Image i in Object.FindObjectsOfType<Image>().Where(Visible).Where(i => i.fillAmount < 1f))
+            {
+                o.WriteLine("image " + i.name + ": fill " + i.fillAmount.ToString("0.00"));
             }
             Camera cam = Camera.main;
             if (cam != null)
@@ -46,8 +56,35 @@ namespace Start
             foreach (Transform t in Object.FindObjectsOfType<Transform>().Where(t => t.tag != "Untagged" && t.tag != "MainCamera"))
             {
                 Vector3 p = t.position;
-                o.WriteLine(t.tag + " " + t.name + " at (" + p.x.ToString("0.00") + ", " + p.y.ToString("0.00") + ")");
+                EnemyBase e = t.GetComponent<EnemyBase>();
+                o.WriteLine(t.tag + " " + t.name + " at (" + p.x.ToString("0.00") + ", " + p.y.ToString("0.00") + ")" + (e != null ? ", health " + e.healthNow + "/" + e.healthStart : ""));
             }
+            PrintCombat(o);
+        }
+
+        /// <summary>What the game shows as art only: the hero's weapon and magazine, sword charges,
+        /// rage, mines, and the counts the game keeps.</summary>
+        static void PrintCombat(TextWriter o)
+        {
+            MrPlayer hero = Object.FindObjectOfType<MrPlayer>();
+            if (hero == null || hero.mhSprite == null || hero.sword == null || hero.sword.swordHitData == null) { return; }
+            Assets.HeroEditor.Common.CharacterScripts.Character c = hero.mhSprite.character;
+            string gun = c.Firearm.Params == null ? "none" : c.Firearm.Params.Name + " (" + c.WeaponType + "), magazine " + (c.Firearm.Params.MagazineCapacity - c.Firearm.AmmoShooted) + "/" + c.Firearm.Params.MagazineCapacity;
+            o.WriteLine("hero weapon " + gun + ", sword charges " + hero.sword.swordHitData.hitCount + "/" + hero.sword.swordSetting.hitCount);
+            foreach (PlayerMagazineBar02 bar in Object.FindObjectsOfType<PlayerMagazineBar02>())
+            {
+                o.WriteLine("bullet bar " + bar.bulletIconTransform.Cast<Transform>().Count(i => i.gameObject.activeSelf) + " rounds, unlimited sign " + (bar.unlimitedSprite.color.a > 0f ? "shown" : "hidden"));
+            }
+            if (MrPlayerStateManager.getInstance().isRage) { o.WriteLine("rage, music pitch " + MKAudioManager.getInstance().getActiveMusic().pitch.ToString("0.00")); }
+            foreach (LandmineChoose choose in Object.FindObjectsOfType<LandmineChoose>())
+            {
+                o.WriteLine("mine place at (" + choose.transform.position.x.ToString("0.00") + ", " + choose.transform.position.y.ToString("0.00") + ")" + (choose.textMesh.gameObject.activeSelf ? ", " + choose.textMesh.text + " s to choose" : ""));
+            }
+            foreach (Landmine mine in Object.FindObjectsOfType<Landmine>())
+            {
+                o.WriteLine("mine at (" + mine.transform.position.x.ToString("0.00") + ", " + mine.transform.position.y.ToString("0.00") + ")");
+            }
+            o.WriteLine("score " + MKScoreManager.getInstance().score + ", best " + MKScoreManager.getInstance().bestScore + ", kills " + EnemyManager.getInstance().totalEnemyKilled + ", headshots " + StatisticManager.getInstance().headshotData.headshotCount);
         }
 
         static bool IsOpen(MenuScreenBase s)

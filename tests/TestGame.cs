@@ -18,7 +18,8 @@ namespace Tests
         public readonly string DataDirectory;
         public GameHost Host { get; private set; }
 
-        public TestGame(string remoteSettingsJson = null, string dataDirectory = null)
+        /// <param name="assetsDirectory">the project's Assets folder (Application.dataPath); by default the one shipped beside the program, which a test must not write to.</param>
+        public TestGame(string remoteSettingsJson = null, string dataDirectory = null, string assetsDirectory = null)
         {
             m_OwnsData = dataDirectory == null;
             DataDirectory = dataDirectory ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
@@ -30,7 +31,7 @@ namespace Tests
                 remote = Path.Combine(DataDirectory, "remote-settings.json");
                 File.WriteAllText(remote, remoteSettingsJson);
             }
-            Host = GameHost.Start(DataDirectory, remote, m_Output);
+            Host = GameHost.Start(DataDirectory, remote, m_Output, null, assetsDirectory);
         }
 
         /// <summary>Each start is a fresh process on a device: the game's plain-C# singletons and

@@ -1,0 +1,84 @@
+// The rules the framework's jobs rest on: the message box's buttons, the storage events and the
+// timing of mouse gestures.
+using System.Collections.Generic;
+using LorvaTor;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class FrameworkRulesTests
+    {
+        [Fact]
+        public void MessageBox_ShowsOnlyActiveButtons_AClosingButtonClosesIt_AnotherOnlyCallsBack()
+        {
+            using TestGame game = new TestGame();
+            game.Run("wait 1");
+            int next = 0;
+            Managers.Instance.Global.Menu.MenuScreensRefs.MessageBox.Open("Go on?", MessageBox.Builder()
+                .SetActiveButtons(eMessageBoxButtons.Ok | eMessageBoxButtons.Next).SetClosingButtons(eMessageBoxButtons.Ok)
+                .SetNextButtonCallBack(() => next++));
+            string screen = game.Run("wait 0.5", "screen");
+            Assert.Contains("button Next Button", screen);
+            Assert.DoesNotContain("button Yes Button", screen);
+            Assert.Contains("screen MessageBox", game.Run("tap Next Button", "wait 0.5", "screen"));
+            Assert.Equal(1, next);
+            Assert.DoesNotContain("screen MessageBox", game.Run("tap Ok Button", "wait 0.5", "screen"));
+        }
+
+        [Fact]
+        public void MessageBox_TakesItsSizeAndModalBackgroundFromTheConfig()
+        {
+            using TestGame game = new TestGame();
+            game.Run("wait 1");
+            MessageBox box = Managers.Instance.Global.Menu.MenuScreensRefs.MessageBox;
+            box.Open("Small", MessageBox.Builder().SetSize(0.5f).SetBgModalActive(false));
+            game.Run("wait 0.5");
+            Assert.Equal(0.5f, box.Screen.localScale.x, 3);
+            Assert.False(box.Background.enabled);
+            game.Run("tap Ok Button", "wait 0.5");
+            box.Open("Full");
+            game.Run("wait 0.5");
+            Assert.Equal(1f, box.Screen.localScale.x, 3);
+            Assert.True(box.Background.enabled);
+        }
+
+        [Fact]
+        public void Storage_EachAssignmentRaisesValueChangedThenSaved_AndWritesTheFile()
+        {
+            using TestGame game = new TestGame();
+            StorageListener listener = new GameObject("Storage listener").AddComponent<StorageListener>();
+            game.Run("wait 1", "tap Settings Button", "wait 0.5");
+            listener.Events.Clear();
+            game.Run("tap SFX Button Toggle");
+            Assert.Equal(new[] { "ValueChanged", "Saved" }, listener.Events);
+            Assert.Contains("\"IsSFXMuted\": true", System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDirectory, "StorageData.json")));
+            Managers.Instance.Global.Storage.StorageData.IsSFXMuted = true;
+            Assert.Equal(new[] { "ValueChanged", "Saved", "ValueChanged", "Saved" }, listener.Events);
+        }
+
+        [Fact]
+        public void Gestures_TwoTapsFurtherApartThanTheWindowAreTwoClicks_APressNeedsItsTime()
+        {
+            using TestGame game = new TestGame();
+            game.Run("wait 1");
+            string taps = game.Run("tap Input Pad", "wait 0.4", "tap Input Pad", "wait 0.4");
+            Assert.Equal(2, taps.Split("Input Pad: Click").Length - 1);
+            Assert.DoesNotContain("DoubleClick", taps);
+            string held = game.Run("down Input Pad", "wait 0.4");
+            Assert.Contains("Input Pad: Hold", held);
+            Assert.DoesNotContain("Press", held);
+            string released = game.Run("wait 0.2", "up Input Pad", "wait 0.5");
+            Assert.Contains("Input Pad: Press", released);
+            Assert.DoesNotContain("Click", released);
+        }
+
+        public class StorageListener : LifeCycleAttacher, IStorageEvents
+        {
+            public List<string> Events = new List<string>();
+            public void OnStorage_DataSaved() { Events.Add("Saved"); }
+            public void OnStorage_DataLoaded(StorageData i_StorageData) { Events.Add("Loaded"); }
+            public void OnStorage_DataValueChanged(StorageData i_StorageData) { Events.Add("ValueChanged"); }
+        }
+    }
+}
