@@ -17,6 +17,18 @@ namespace Tests
             Assert.Contains("game state: Idle", state);
             Assert.Contains("HUDRefs", state);
             Assert.Same(Managers.Instance.Global.HUD.HUDRefs, UnityEngine.Object.FindObjectOfType<HUDRefs>());
+            Assert.Contains("design \"GameLaunch:GameLaunch: 1 ", game.Output);
+            using TestGame second = game.Restart();
+            Assert.Contains("design \"GameLaunch:GameLaunch: 2 ", second.Run("wait 0.5"));
+        }
+
+        [Fact]
+        public void Analytics_GameEventsReachTheServiceThroughMediator()
+        {
+            using TestGame game = new TestGame();
+            string output = game.Run("wait 1", "tap Start Button", "wait 0.5");
+            Assert.Contains("[GameAnalytics] design \"GameStart:CurrentLevel: 1 ", output);
+            Assert.Contains("[GameAnalytics] progression Start \"1\"", output);
         }
 
         [Fact]
