@@ -49,11 +49,6 @@ namespace UnityEngine
             m_Invokes.RemoveAll(i => i.m_Method == methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return m_Invokes.Exists(i => i.m_Method == methodName);
-        }
-
         internal void TickInvokes(float dt)
         {
             if (m_Invokes.Count == 0) { return; }

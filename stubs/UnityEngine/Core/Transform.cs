@@ -69,8 +69,6 @@ namespace UnityEngine
             return null;
         }
 
-        public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
-
         public IEnumerator GetEnumerator() { return new List<Transform>(m_Children).GetEnumerator(); }
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
