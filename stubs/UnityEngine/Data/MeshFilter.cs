@@ -4,8 +4,6 @@ namespace UnityEngine {
     public sealed class MeshFilter : Component {
         private Mesh m_SharedMesh;
 
-        public Mesh sharedMesh { get { return m_SharedMesh; } set { m_SharedMesh = value; } }
-
         public Mesh mesh {
             get {
                 if (m_SharedMesh == null) {
