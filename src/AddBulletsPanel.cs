@@ -69,8 +69,12 @@ public class AddBulletsPanel : MonoBehaviour {
 	}
 
 	public void downRewardBuy(){
-		InterfaceManager.getInstance().downRewardAddBullets(AdsManager.getInstance().isRewardVideoReady);
-		if(AdsManager.getInstance().isRewardVideoReady) {AdsManager.getInstance().rewardVideoShow(this.buySucces, null);}
+		if(AdsManager.getInstance().isRewardVideoReady) {AdsManager.getInstance().rewardVideoShow(this.rewardBuySucces, null);}
+	}
+
+	private void rewardBuySucces(){
+		InterfaceManager.getInstance().downRewardAddBullets(true);
+		this.buySucces();
 	}
 
 	public void downHeadshotBuy(){

@@ -116,6 +116,7 @@ public class AdsManager
         {
             mCountToShowInterstical = MrSTASettingManager.getInstance().adsManagerSetting.countGameOverToShowInterstical;
             PlayerPrefs.SetInt(PLAYER_PREF_REWARD_INTERSTITIAL_SHOWN, totalInterstitialShown + 1);
+            LorvaTor.Managers.Instance.Global.Ads.ShowInterstitial();
         }
     }
 

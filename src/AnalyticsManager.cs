@@ -124,6 +124,8 @@ public class AnalyticsManager
 
     void gameOverCallback(bool aIsGameWin)
     {
+        if (aIsGameWin) return;
+
         m_LevelData.Name = m_CurrentLevel.ToString();
 
         var method = string.Format(m_ScoreGameOverDetails, m_CurrentLevel, m_LevelHeadShots, m_TotalHeadShots, m_SessionAttempts, m_TotalGameAttempts, m_TotalRewardVideoShown);

@@ -13,11 +13,11 @@ public class ButtonAddBullets : MonoBehaviour {
 	}
 
 	public void downAdd(){
-		InterfaceManager.getInstance().downRewardAddBullets(AdsManager.getInstance().isRewardVideoReady);
 		if(AdsManager.getInstance().isRewardVideoReady) {AdsManager.getInstance().rewardVideoShow(this.rewardVideoComplete, this.rewardVideoDecline);}
 	}
 
 	private void rewardVideoComplete(){
+		InterfaceManager.getInstance().downRewardAddBullets(true);
 		WeaponManager.getInstance().bulletData.addBullet(MKSingletonMB<MrSTASettingManager>.getInstance().adsManagerSetting.countAddBullets);
 	}
 

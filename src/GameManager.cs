@@ -112,6 +112,7 @@ public class GameManager : MonoBehaviour
     private void playerRevivedCallback()
     {
         Time.timeScale = 1.0f;
+        Mediator.Instance.OnGame_Continue();
     }
 
     private void gameStartCallback()
@@ -134,6 +135,7 @@ public class GameManager : MonoBehaviour
         {
             MKAudioManager.getInstance().playSound(gameOverSounds[Random.Range(0, gameOverSounds.Count)]);
             Instantiate(canvasPrefabs.gameOverCanvasPrefab);
+            Mediator.Instance.OnGame_OnGameOver();
         }
     }
 

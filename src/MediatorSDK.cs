@@ -18,12 +18,12 @@ public class MediatorSDK : IMediator
 
     public void OnGame_Continue()
     {
-
+        Managers.Instance.Global.Game.OnGame_Continue();
     }
 
     public void OnGame_OnGameOver()
     {
-
+        Managers.Instance.Global.Game.OnGame_OnGameOver();
     }
 
     public void OnLevel_Complete(LevelData i_Level)

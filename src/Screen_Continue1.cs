@@ -24,7 +24,10 @@ public class Screen_Continue1 : MenuScreenBase
 
     public void ContinueWithVideo()
     {
-
+        Managers.Instance.Global.Ads.ShowRewardVideo((string i_Network) =>
+        {
+            GameManager.OnGame_Continue();
+        });
     }
 
     public void ContinueWithDiamonds()

@@ -16,7 +16,7 @@ namespace Start
         {
             a.Bullet = Bullet();
             a.Explosion = Explosion();
-            a.Ammo = Sprite("Ammo", "ammo");
+            a.Ammo = Ammo();
             a.Barrel = Barrel(a.Explosion);
             a.Decor = Decor();
             a.Grass = Grass();
@@ -39,12 +39,12 @@ namespace Start
             a.BulletBar = BulletBar();
             a.Landmine = Landmine(a.Explosion);
             a.LandmineChoose = LandmineChoose();
-            a.UpgradeCanvas = TextCanvas("CanvasUpgrade", "upgrade");
+            a.UpgradeCanvas = UpgradeCanvas();
             a.GameMenuCanvas = GameMenuCanvas(a.UpgradeCanvas);
             a.ContinueCanvas = ContinueCanvas();
-            a.GameOverCanvas = TextCanvas("CanvasGameOver", "gameOver");
-            a.WinCanvas = TextCanvas("CanvasWin", "levelComplete");
-            a.PauseCanvas = TextCanvas("CanvasPause", "pause");
+            a.GameOverCanvas = GameOverCanvas();
+            a.WinCanvas = WinCanvas();
+            a.PauseCanvas = PauseCanvas();
         }
 
         internal static GameObject Child(GameObject parent, string name, float x = 0f, float y = 0f)
@@ -104,6 +104,15 @@ namespace Start
             part.gravity = 0f;
             part.angularSpeed = 0f;
             part.lifeTime = life;
+            return go;
+        }
+
+        static GameObject Ammo()
+        {
+            GameObject go = Sprite("Ammo", "ammo");
+            go.AddComponent<AmmoPickUp>();
+            go.AddComponent<Rigidbody2D>();
+            Box(go, 0.4f, 0.3f, 0.15f);
             return go;
         }
 
@@ -485,6 +494,67 @@ namespace Start
             u.blinkData = new ButtonUpgradeOpen.BlinkData { time = 0.4f, alpha = 0.6f, image = blink, arrow = UI(up, "Arrow") };
             u.firstBlinkData = new ButtonUpgradeOpen.FirstBlinkData { time = 0.3f, blink = UI(up, "First Blink"), back = UI(up, "First Back"), front = UI(up, "First Front") };
             up.AddComponent<Button>().onClick.AddListener(u.down);
+
+            GameObject panel = UI(go, "Add Bullets Panel");
+            AddBulletsPanel bullets = panel.AddComponent<AddBulletsPanel>();
+            bullets.bulletData = new AddBulletsPanel.BulletData { text01 = Label(panel, "Bullets To Add") };
+            bullets.headshotBuyData = new AddBulletsPanel.HeadshotBuyData { button = Button(panel, "Headshot Bullets Button", bullets.downHeadshotBuy), headshotCount = 10, text01 = Label(panel, "Headshot Cost") };
+            bullets.rewardBuyData = new AddBulletsPanel.RewardBuyData { button = Button(panel, "Video Bullets Button", bullets.downRewardBuy) };
+            return go;
+        }
+
+        static GameObject GameOverCanvas()
+        {
+            GameObject go = TextCanvas("CanvasGameOver", "gameOver");
+            Button(go, "Play Again Button", go.AddComponent<CanvasGameOver>().downRestart);
+            return go;
+        }
+
+        static GameObject WinCanvas()
+        {
+            GameObject go = TextCanvas("CanvasGameWin", "levelComplete");
+            Button(go, "Next Level Button", go.AddComponent<CanvasGameWin>().downNext);
+            return go;
+        }
+
+        /// <summary>The pause canvas, with the audio buttons and the language button.</summary>
+        static GameObject PauseCanvas()
+        {
+            GameObject go = TextCanvas("CanvasPause", "pause");
+            Button(go, "Resume Button", go.AddComponent<CanvasPause>().downResume);
+            ButtonMusic music = AudioButton<ButtonMusic>(go, "Music Mute Button");
+            music.GetComponent<Button>().onClick.AddListener(music.down);
+            ButtonSound sound = AudioButton<ButtonSound>(go, "Sound Mute Button");
+            sound.GetComponent<Button>().onClick.AddListener(sound.down);
+            ButtonMusicSound both = AudioButton<ButtonMusicSound>(go, "Music Sound Mute Button");
+            both.GetComponent<Button>().onClick.AddListener(both.down);
+            ButtonAudioText audio = UI(go, "Audio Button").AddComponent<ButtonAudioText>();
+            audio.text = Label(audio.gameObject, "Audio Text");
+            audio.gameObject.AddComponent<Button>().onClick.AddListener(audio.downAudio);
+            ButtonLanguage language = UI(go, "Language Button").AddComponent<ButtonLanguage>();
+            language.gameObject.AddComponent<Button>().onClick.AddListener(language.down);
+            return go;
+        }
+
+        static T AudioButton<T>(GameObject canvas, string name) where T : ButtonAudioBase
+        {
+            Button button = Button(canvas, name);
+            T b = button.gameObject.AddComponent<T>();
+            b.image = button.GetComponent<Image>();
+            b.normalImage = Art.Sprite();
+            b.muteImage = Art.Sprite();
+            return b;
+        }
+
+        static GameObject UpgradeCanvas()
+        {
+            GameObject go = TextCanvas("CanvasUpgrade", "upgrade");
+            CanvasUpgrade c = go.AddComponent<CanvasUpgrade>();
+            c.magazineText = Label(go, "Magazine Text");
+            c.weaponText = Label(go, "Weapon Text");
+            Button(go, "Magazine Upgrade Button", c.downMagazineUpgrade);
+            Button(go, "Weapon Upgrade Button", c.downWeaponUpgrade);
+            Button(go, "Upgrade Close Button", c.downClose);
             return go;
         }
 
