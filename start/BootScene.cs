@@ -19,6 +19,9 @@ namespace Start
             g.Game = Add<LorvaTor.GameManager>(root);
             g.Level = Add<LorvaTor.LevelManager>(root);
             g.Menu = Add<MenuManager>(root);
+            // The scene's choice of continue screen (the inspector field), Screen_Continue2 unless the start names another.
+            string continueScreen = System.Environment.GetEnvironmentVariable("GAME_CONTINUE_SCREEN");
+            if (!string.IsNullOrEmpty(continueScreen)) { g.Menu.ContinueScreenName = continueScreen; }
             g.HUD = Add<HUDManager>(root);
             g.Sound = Add<SoundManager>(root);
             g.Storage = Add<StorageManager>(root);
