@@ -1,12 +1,11 @@
-// Stand-in for Unity's UnityEngine.CanvasGroup (UI module), plain: group alpha and the interactable and blocksRaycasts
-// flags of a UI subtree; changing interactable makes the Selectables below re-evaluate their state.
+// Stand-in for Unity's UnityEngine.CanvasGroup (UI module), plain: group alpha and the interactable
+// flag of a UI subtree; changing interactable makes the Selectables below re-evaluate their state.
 using UnityEngine.UI;
 
 namespace UnityEngine {
     public sealed class CanvasGroup : Behaviour {
         private float m_Alpha = 1f;
         private bool m_Interactable = true;
-        private bool m_BlocksRaycasts = true;
 
         public float alpha {
             get { return m_Alpha; }
@@ -24,11 +23,6 @@ namespace UnityEngine {
                     selectable.OnCanvasGroupChanged();
                 }
             }
-        }
-
-        public bool blocksRaycasts {
-            get { return m_BlocksRaycasts; }
-            set { m_BlocksRaycasts = value; }
         }
     }
 }

@@ -1,8 +1,6 @@
-// Stand-in for uGUI's UnityEngine.EventSystems.PointerEventData, plain: the screen position of a pointer event.
+// Stand-in for uGUI's UnityEngine.EventSystems.PointerEventData, plain: the data of a pointer event.
 namespace UnityEngine.EventSystems {
     public class PointerEventData : BaseEventData {
-        public Vector2 position { get; set; }
-
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) {
         }
     }
