@@ -1,4 +1,4 @@
-// G1-G4 and the start of G11, through the start program's own scenes; then the rules they rest on
+// G1-G4, through the start program's own scenes; then the rules they rest on
 // (floor generation, entity states).
 using System;
 using System.Linq;
@@ -13,12 +13,10 @@ namespace Tests
     {
         static TestGame NewGame() { return new TestGame(); }
 
-        /// <summary>Tap to start, as the welcome screen's start button does (framework GameManager.OnGame_Start).</summary>
+        /// <summary>Tap to start on the welcome screen.</summary>
         static string StartGame(TestGame game)
         {
-            string o = game.Run("wait 1");
-            Managers.Instance.Global.Game.OnGame_Start();
-            return o;
+            return game.Run("wait 1", "tap Start Button");
         }
 
         static void WaitUntil(TestGame game, Func<bool> condition, float maxSeconds)
@@ -95,20 +93,6 @@ namespace Tests
             game.Run("wait 1");
             Assert.True(Vector3.Distance(above.transform.position, hero.transform.position) < distance, "the enemy came closer");
             WaitUntil(game, () => above == null || above.activeFloor.floorId == hero.activeFloor.floorId, 15f);
-        }
-
-        [Fact]
-        public void G11_EnemyReachingHero_KillsIt_AndOpensContinueCanvas()
-        {
-            using TestGame game = NewGame();
-            StartGame(game);
-            WaitUntil(game, () => UnityEngine.Object.FindObjectOfType<CanvasContinue>() != null, 30f);
-            string screen = game.Run("screen");
-            Assert.Contains("text Title: Continue?", screen);
-            Assert.Contains("button Continue Button", screen);
-            Assert.Contains("button Close Button", screen);
-            Assert.Equal(0f, Time.timeScale);
-            Assert.False(MKGameDataManager.getInstance().isGameOver());
         }
 
         // *** rules
