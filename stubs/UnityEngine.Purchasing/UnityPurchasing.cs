@@ -7,16 +7,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing {
     public static class UnityPurchasing {
-        // For tests only: while true, purchases are paid (ProcessPurchase) and a restore hands back the products paid
-        // meanwhile. Cleared when the engine resets.
-        public static bool TestOnlyAnswersPaid;
-
         static readonly List<Action> s_Answers = new List<Action>();
-        static readonly List<string> s_PaidProducts = new List<string>();
 
         static UnityPurchasing() {
             EngineHooks.Tick += Answer;
-            EngineHooks.Reset += () => { s_Answers.Clear(); s_PaidProducts.Clear(); TestOnlyAnswersPaid = false; };
+            EngineHooks.Reset += () => { s_Answers.Clear(); };
         }
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder) {
@@ -51,30 +46,16 @@ namespace UnityEngine.Purchasing {
                 Debug.Log("[UnityPurchasing] purchase \"" + productId + "\"");
                 Product product = new Product();
                 Later(() => {
-                    if (TestOnlyAnswersPaid) {
-                        s_PaidProducts.Add(productId);
-                        Debug.Log("[UnityPurchasing] \"" + productId + "\" paid");
-                        m_Listener.ProcessPurchase(new PurchaseEventArgs(product));
-                    } else {
-                        Debug.Log("[UnityPurchasing] \"" + productId + "\" failed: " + PurchaseFailureReason.PaymentDeclined);
-                        m_Listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-                    }
+                    Debug.Log("[UnityPurchasing] \"" + productId + "\" failed: " + PurchaseFailureReason.PaymentDeclined);
+                    m_Listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                 });
             }
 
             public void RestoreTransactions(Action<bool> callback) {
                 Debug.Log("[UnityPurchasing] restore");
                 Later(() => {
-                    if (TestOnlyAnswersPaid) {
-                        foreach (string productId in s_PaidProducts.ToArray()) {
-                            Debug.Log("[UnityPurchasing] \"" + productId + "\" restored");
-                            m_Listener.ProcessPurchase(new PurchaseEventArgs(new Product()));
-                        }
-                        callback?.Invoke(true);
-                    } else {
-                        Debug.Log("[UnityPurchasing] restore failed");
-                        callback?.Invoke(false);
-                    }
+                    Debug.Log("[UnityPurchasing] restore failed");
+                    callback?.Invoke(false);
                 });
             }
         }
