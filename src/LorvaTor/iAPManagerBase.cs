@@ -20,12 +20,6 @@ namespace LorvaTor
 
         private IStoreController m_StoreController;
 
-        [ShowInInspector, ReadOnly]
-        public bool IsStoreReady
-        {
-            get { return m_StoreController != null; }
-        }
-
         #region Init
         public virtual void OnInit_AppLaunch()
         {
