@@ -72,7 +72,7 @@ public class AdsManager
     {
         get
         {
-            return true;
+            return LorvaTor.Managers.Instance.Global.RemoteSettings.GameRemoteSettings.IsVideosEnabled && LorvaTor.Managers.Instance.Global.Ads.IsRewardVideoLoaded();
         }
     }
 
@@ -124,6 +124,14 @@ public class AdsManager
     {
         mRewardVideoCompleteListener = aRewardVideoCompleteListener;
         mRewardVideoDeclineListener = aRewardVideoDeclineListener;
+        if (isRewardVideoReady == false)
+        {
+            if (mRewardVideoDeclineListener != null)
+            {
+                mRewardVideoDeclineListener();
+            }
+            return;
+        }
         PlayerPrefs.SetInt(PLAYER_PREF_REWARD_VIDEO_SHOWN, totalRewardVideoShown + 1);
         Mediator.Instance.ShowReward((i_Network) =>
         {

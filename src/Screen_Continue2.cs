@@ -26,6 +26,7 @@ public class Screen_Continue2 : MenuScreenBase
     {
         base.GamePlayReset();
 
+        PressedClose = false;
         AdsVideoButton.onClick.RemoveAllListeners();
         AdsVideoButton.onClick.AddListener(ContinueWithVideo);
         CloseButton.onClick.AddListener(() => 

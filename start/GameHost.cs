@@ -44,7 +44,7 @@ namespace Start
             {
                 Run(parts[0].ToLowerInvariant(), arg);
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidCastException)
             {
                 m_Out.WriteLine("Can't do '" + line.Trim() + "': " + e.Message);
             }
@@ -81,7 +81,7 @@ namespace Start
             m_Out.WriteLine("  tap NAME       press and release the UI control (or world object) of that name");
             m_Out.WriteLine("  down NAME      press it and hold (up NAME releases it)");
             m_Out.WriteLine("  up NAME        release it");
-            m_Out.WriteLine("  key NAME       press a key (Escape, R, G)");
+            m_Out.WriteLine("  key NAME       press a key (Escape)");
             m_Out.WriteLine("  pointer X Y    move the pointer to that screen position (pixels)");
             m_Out.WriteLine("  wait SECONDS   let the game run for that much time (60 frames a second)");
             m_Out.WriteLine("  screen         print what the player sees: screens, texts, buttons, world objects");

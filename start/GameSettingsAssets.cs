@@ -131,6 +131,8 @@ namespace Start
             {
                 Level(3, 1.2f, 0.8f, 0.6f, new MKRangeIntValue(1, 1), new MKRangeIntValue(1, 2)),
                 Level(4, 1.5f, 0.7f, 0.6f, new MKRangeIntValue(1, 2), new MKRangeIntValue(2, 3)),
+                // Longer than the 20 floors built at start: each cleared floor adds one on top.
+                Level(22, 1.2f, 0.8f, 0.6f, new MKRangeIntValue(1, 1), new MKRangeIntValue(1, 2)),
             };
             // The second level brings every kind of enemy, and a boss after its last floor.
             a.Levels.levels[1].enemies = new List<LevelData04.EnemyChance>

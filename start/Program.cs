@@ -16,6 +16,7 @@ namespace Start
                 if (args[i] == "--data") { data = args[i + 1]; }
                 else if (args[i] == "--remote-settings") { remote = args[i + 1]; }
                 else if (args[i] == "--continue-screen") { Environment.SetEnvironmentVariable("GAME_CONTINUE_SCREEN", args[i + 1]); }
+                else if (args[i] == "--no-fill") { Environment.SetEnvironmentVariable("GAME_NO_FILL", args[i + 1]); }
             }
             if (string.IsNullOrEmpty(data))
             {

@@ -1,6 +1,6 @@
 // Prints what a player would see (the open screens, the active texts and buttons, icon toggles and
-// partly filled images, the tagged world objects with their positions), and, for `state`, the
-// scenes and the framework's state.
+// partly filled images, the level's colours, the floors' decor, the tagged world objects with their
+// positions), and, for `state`, the scenes and the framework's state.
 using System.Collections;
 using System.IO;
 using System.Linq;
@@ -42,7 +42,11 @@ namespace Start
             if (cam != null)
             {
                 Vector3 c = cam.transform.position;
-                o.WriteLine("camera at (" + c.x.ToString("0.00") + ", " + c.y.ToString("0.00") + "), size " + cam.orthographicSize.ToString("0.00"));
+                o.WriteLine("camera at (" + c.x.ToString("0.00") + ", " + c.y.ToString("0.00") + "), size " + cam.orthographicSize.ToString("0.00") + ", background " + cam.backgroundColor);
+            }
+            foreach (Ground g in Object.FindObjectsOfType<Ground>())
+            {
+                o.WriteLine("ground " + g.name + ": down " + g.groundDown.color + ", up " + g.groundUp.color);
             }
             foreach (AudioSource a in Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying && a.clip != null))
             {
@@ -52,6 +56,10 @@ namespace Start
             {
                 Vector3 p = f.transform.position;
                 o.WriteLine("floor " + f.floorId + " at (" + p.x.ToString("0.00") + ", " + p.y.ToString("0.00") + "): stairs of " + f.stepsCount + " steps " + (f.isRight ? "rising right" : "rising left"));
+            }
+            foreach (DecorBackgroundBase d in Object.FindObjectsOfType<DecorBackgroundBase>())
+            {
+                o.WriteLine("decor " + d.name + " at (" + d.transform.position.x.ToString("0.00") + ", " + d.transform.position.y.ToString("0.00") + ")");
             }
             foreach (Transform t in Object.FindObjectsOfType<Transform>().Where(t => t.tag != "Untagged" && t.tag != "MainCamera"))
             {

@@ -57,7 +57,10 @@ namespace Tests
         public void F6_F16_Pause_SoundStarAndClose_ThenRestartReloadsTheMainScene()
         {
             using TestGame game = new TestGame();
-            game.Run("wait 1", "tap Start Button", "tap OnGame_Pause", "wait 0.5");
+            // A pause event on the welcome screen does not halt the game that starts next.
+            game.Run("wait 1", "tap OnGame_Pause", "tap Start Button");
+            Assert.Equal(1f, Time.timeScale);
+            game.Run("tap OnGame_Pause", "wait 0.5");
             Assert.Equal(eGameState.Paused, State);
             Assert.Contains("toggle Sound Button: off", game.Run("tap Sound Button", "screen"));
             Assert.True(Storage.IsMusicMuted);
@@ -85,6 +88,9 @@ namespace Tests
             Assert.Equal(eGameState.GamePreOver, State);
             game.Run("wait 3");
             Assert.Equal(eGameState.GameOver, State);
+            // The next game's screen is set up afresh: a watched video continues it.
+            game.Run("wait 3", "tap Play Again Button", "wait 1", "tap Start Button", "tap OnGame_OnGamePreOver", "wait 0.5", "tap Ads Video Button", "wait 1");
+            Assert.Equal(eGameState.Playing, State);
         }
 
         [Fact]
@@ -111,13 +117,21 @@ namespace Tests
         [Fact]
         public void F11_FiveTapsOnTheTrigger_ShowTheAdsDebugButtons_WhichCallTheAdsManager()
         {
-            using TestGame game = new TestGame("{\"IsAdsDebugEnabled\": true, \"IsInterstitialEnabled\": true}");
+            using TestGame game = new TestGame("{\"IsAdsDebugEnabled\": true, \"IsInterstitialEnabled\": true, \"IsVideosEnabled\": true}");
             game.Run("wait 4");
             for (int i = 0; i < 4; i++) { game.Run("tap Ads Debug Trigger"); }
             Assert.DoesNotContain("button ShowInterstitial", game.Run("screen"));
             Assert.Contains("ShowingAdsDebugButtons", game.Run("tap Ads Debug Trigger"));
             Assert.Contains("button ShowInterstitial", game.Run("screen"));
             Assert.Contains("[HeyZap] interstitial shown", game.Run("tap ShowInterstitial"));
+            try
+            {
+                Environment.SetEnvironmentVariable("GAME_NO_FILL", "HeyZap");
+                Assert.Contains("[UnityAds] video finished", game.Run("tap ShowRewardVideo", "wait 0.1"));
+                Environment.SetEnvironmentVariable("GAME_NO_FILL", "HeyZap,UnityAds");
+                Assert.Contains("HeyZap + UnityAds RewardVideo NoFill", game.Run("tap ShowRewardVideo", "wait 0.1"));
+            }
+            finally { Environment.SetEnvironmentVariable("GAME_NO_FILL", null); }
         }
 
         [Fact]

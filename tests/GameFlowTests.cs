@@ -51,13 +51,15 @@ namespace Tests
         }
 
         [Fact]
-        public void G12_TimeOut_GameOverSoundCanvasAndAttempts_PlayAgainReloadsAndStarts()
+        public void G12_DeathWithNoVideo_GameOverSoundCanvasAndAttempts_PlayAgainReloadsAndStarts()
         {
             using TestGame game = Started();
             WaitForDeath(game);
-            string over = game.Run("wait 5.1", "screen");
+            // No video can play with the default flags: no continue offer, the game goes on to its end.
+            Assert.Null(Object.FindObjectOfType<CanvasContinue>());
+            string over = game.Run("wait 0.1", "screen");
             Assert.Contains("sound gameOver01 playing", over);
-            Assert.Contains("GameOver:CurrentLevel: 1", over);
+            Assert.Contains("GameOver:CurrentLevel: 1", game.Output);
             Assert.Contains("button Play Again Button", game.Run("wait 0.1", "screen"));
             Assert.Equal(1, MKGameDataManager.getInstance().totalGameAttempts);
             Assert.Equal(1, Storage.TotalSessionAttempts);

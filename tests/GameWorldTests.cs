@@ -54,6 +54,16 @@ namespace Tests
             WaitUntil(game, () => MrPlayer.getInstance().activeFloor != null && MrPlayer.getInstance().activeFloor.floorId == 1, 10f);
             game.Run("wait 2");
             Assert.True(Camera.main.transform.position.y > camStart + 1f, "the camera rose with the hero");
+
+            // On a level longer than the 20 floors built at start, a cleared floor adds one on top.
+            LevelManager.getInstance().nextLevel();
+            LevelManager.getInstance().nextLevel();
+            using TestGame longLevel = game.Restart();
+            StartGame(longLevel);
+            WaitUntil(longLevel, () => Enemies().Length > 0, 10f);
+            Assert.DoesNotContain("floor 20 at", longLevel.Run("screen"));
+            foreach (EnemyBase e in Enemies()) { e.hit(99, true, null, EnemyBase.HitType.BULLET, Vector2.right); }
+            WaitUntil(longLevel, () => longLevel.Run("screen").Contains("floor 20 at"), 5f);
         }
 
         [Fact]

@@ -21,8 +21,10 @@ namespace LorvaTor
         public override void OnGame_Pause()
         {
             if (GameState == eGameState.Playing)
+            {
                 m_TimeScaleBeforePause = Time.timeScale;
-            Time.timeScale = 0f;
+                Time.timeScale = 0f;
+            }
             base.OnGame_Pause();
         }
 

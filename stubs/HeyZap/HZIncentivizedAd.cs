@@ -1,6 +1,6 @@
-// Stand-in for the HeyZap mediation SDK's Heyzap.HZIncentivizedAd, plain: the rewarded video. A started SDK always has
-// one; Show prints it and the video is watched to the end on the next frame, when the display listener hears
-// "incentivized_result_complete" (before Start it hears "failed").
+// Stand-in for the HeyZap mediation SDK's Heyzap.HZIncentivizedAd, plain: the rewarded video. A started SDK has one
+// unless GAME_NO_FILL names HeyZap; Show prints it and the video is watched to the end on the next frame, when the display listener hears
+// "incentivized_result_complete" (without fill it hears "failed").
 using System;
 using System.Collections.Generic;
 
@@ -21,12 +21,12 @@ namespace Heyzap {
         }
 
         public static bool IsAvailable() {
-            return HeyzapAds.s_Started;
+            return HeyzapAds.HasFill;
         }
 
         public static void Show() {
-            if (!HeyzapAds.s_Started) {
-                UnityEngine.Debug.Log("[HeyZap] rewarded video not shown: SDK not started");
+            if (!HeyzapAds.HasFill) {
+                UnityEngine.Debug.Log(HeyzapAds.s_Started ? "[HeyZap] rewarded video not shown: no fill" : "[HeyZap] rewarded video not shown: SDK not started");
                 s_Results.Add("failed");
                 return;
             }

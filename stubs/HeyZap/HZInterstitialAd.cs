@@ -1,13 +1,13 @@
-// Stand-in for the HeyZap mediation SDK's Heyzap.HZInterstitialAd, plain: a started SDK always has an interstitial;
-// showing it prints it.
+// Stand-in for the HeyZap mediation SDK's Heyzap.HZInterstitialAd, plain: a started SDK has an interstitial unless
+// GAME_NO_FILL names HeyZap; showing it prints it.
 namespace Heyzap {
     public class HZInterstitialAd {
         public static bool IsAvailable() {
-            return HeyzapAds.s_Started;
+            return HeyzapAds.HasFill;
         }
 
         public static void Show() {
-            UnityEngine.Debug.Log(HeyzapAds.s_Started ? "[HeyZap] interstitial shown" : "[HeyZap] interstitial not shown: SDK not started");
+            UnityEngine.Debug.Log(HeyzapAds.HasFill ? "[HeyZap] interstitial shown" : "[HeyZap] interstitial not shown: " + (HeyzapAds.s_Started ? "no fill" : "SDK not started"));
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity Ads SDK's UnityEngine.Advertisements.Advertisement, plain: an initialized SDK always has a
-// video for any placement; Show prints it, and the video is watched to the end on the next frame, when the result
+// Stand-in for the Unity Ads SDK's UnityEngine.Advertisements.Advertisement, plain: an initialized SDK has a video for
+// any placement unless GAME_NO_FILL names UnityAds; Show prints it, and the video is watched to the end on the next frame, when the result
 // callback gets Finished. An empty game id fails to initialize, as it does on a device.
 using System.Collections.Generic;
 
@@ -23,7 +23,7 @@ namespace UnityEngine.Advertisements {
         }
 
         public static bool IsReady(string placementId) {
-            return s_Initialized && !string.IsNullOrEmpty(placementId);
+            return s_Initialized && !string.IsNullOrEmpty(placementId) && System.Array.IndexOf((System.Environment.GetEnvironmentVariable("GAME_NO_FILL") ?? "").Split(','), "UnityAds") < 0;
         }
 
         public static void Show(string placementId, ShowOptions showOptions) {
