@@ -186,7 +186,6 @@ namespace Start
                 maxStepXPosition = 4f,
                 minStepXDelta = 0.1f,
             };
-            f.newGunSetting = new Floor.NewGunSetting { position = new MKRangeValue(-2f, 2f) };
             f.stairsSteps = new List<Floor.StairsStepData>();
             f.busySteps = new List<int>();
             return go;

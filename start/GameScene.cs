@@ -37,7 +37,6 @@ namespace Start
             sta.landmineSetting = a.Landmines;
             sta.adsManagerSetting = a.Ads;
             sta.vipSetting = a.Vip;
-            sta.gameConfigurationSettings = a.Configuration;
             sta.weaponUpgradeSettings = a.WeaponUpgrades;
             sta.spriteCollection = a.SpriteCollection;
             sta.firearmColletion = a.FirearmCollection;

@@ -38,7 +38,6 @@ namespace Start
         public LandmineSetting Landmines;
         public AdsManagerSetting Ads;
         public VIPSetting Vip;
-        public GameConfigurationSettings Configuration;
         public WeaponUpgradeSettings WeaponUpgrades;
         public SpriteCollection SpriteCollection;
         public FirearmCollection FirearmCollection;
@@ -189,9 +188,6 @@ namespace Start
             a.Vip = New<VIPSetting>();
             a.Vip.canDie = true;
 
-            a.Configuration = New<GameConfigurationSettings>();
-            a.Configuration.levelRateUs = new List<int> { 2 };
-
             FirearmSetting pistol = Firearm("Pistol", 1, false, 7, 12, 0, 0);
             FirearmSetting shotgun = Firearm("Shotgun", 2, false, 5, 8, 0, 0);
             FirearmSetting rifle = Firearm("Rifle", 1, false, 20, 30, 15, 2);
@@ -226,8 +222,8 @@ namespace Start
             a.Language.data.name = "Languages";
             a.Language.langDatas = new[]
             {
-                new MKLanguageManagerSetting.LangData { langName = "English", langFlag = Art.Sprite() },
-                new MKLanguageManagerSetting.LangData { langName = "Russian", langFlag = Art.Sprite() },
+                new MKLanguageManagerSetting.LangData { langName = "English" },
+                new MKLanguageManagerSetting.LangData { langName = "Russian" },
             };
         }
 
@@ -255,7 +251,6 @@ namespace Start
         {
             FirearmSetting f = New<FirearmSetting>();
             f.name = name;
-            f.icon = Art.Sprite();
             f.damage = damage;
             f.killOneShot = killOneShot;
             f.magazineData = new FirearmSetting.MagazineData { costLevel1 = 5, costMultiplier = 5, capacity = new MKRangeIntValue(capacityMin, capacityMax) };

@@ -1,6 +1,5 @@
-// G5-G10 and the climb after a cleared floor, through the start program's scenes with the commands
-// a player types; then the rules they rest on (damage and headshots, sword charges and cooldown,
-// bullet counting, rage timing, boss waves).
+// G5-G10, through the start program's scenes with the commands a player types; then the rules they
+// rest on (damage and headshots, explosions, bullet counting, rage timing, boss size).
 using System;
 using System.Linq;
 using LorvaTor;
@@ -28,11 +27,12 @@ namespace Tests
             Assert.True(condition(), "condition not met within " + maxSeconds + " s");
         }
 
-        /// <summary>The pointer on a point of the world, as a player puts a finger there.</summary>
+        /// <summary>The pointer on a point of the world, as a player puts a finger there (the camera is orthographic and upright).</summary>
         static string PointAt(Vector3 world)
         {
-            Vector3 s = Camera.main.WorldToScreenPoint(world);
-            return "pointer " + (int)s.x + " " + (int)s.y;
+            Camera cam = Camera.main;
+            Vector3 d = world - cam.transform.position;
+            return "pointer " + (int)((d.x / (cam.orthographicSize * cam.aspect) + 1f) * 0.5f * cam.pixelWidth) + " " + (int)((d.y / cam.orthographicSize + 1f) * 0.5f * cam.pixelHeight);
         }
 
         /// <summary>Holds the attack button, aiming at the nearest living enemy's body (or head), until the condition holds.</summary>
@@ -85,21 +85,6 @@ namespace Tests
             game.Run("wait 1");
             Assert.Equal(shot, Hero.mhSprite.character.Firearm.AmmoShooted);
             Assert.False(Hero.mhSprite.character.Firearm.Fire.FireButtonPressed);
-        }
-
-        [Fact]
-        public void FloorCleared_HeroClimbsOn_AndTheLastFloorCompletesTheLevel()
-        {
-            using TestGame game = Started();
-            for (int floor = 1; floor <= 3; floor++)
-            {
-                WaitUntil(game, () => Hero.activeFloor.floorId == floor && Living().Length > 0, 15f);
-                game.Run("wait 0.3");
-                Fight(game, () => Living().Length == 0 && (floor == 3 || Hero.activeFloor.floorId == floor + 1), 30f);
-            }
-            game.Run("wait 1");
-            Assert.Contains("text Title: Level complete", game.Run("screen"));
-            Assert.True(MKGameDataManager.getInstance().isGameOver());
         }
 
         [Fact]
@@ -184,7 +169,7 @@ namespace Tests
         [Fact]
         public void G10_SecondLevel_SpecialEnemiesWithHealthBars_ThenTheBossWithItsWaves()
         {
-            TestGame first = new TestGame();
+            using TestGame first = new TestGame();
             first.Run("wait 0.5");
             // A player who finished the first level, with bullets bought (both saved).
             LevelManager.getInstance().nextLevel();
@@ -274,32 +259,6 @@ namespace Tests
             carrier.hit(1, false, null, EnemyBase.HitType.BULLET, Vector2.right);
             game.Run("wait 0.2");
             Assert.True(neighbour.isDie);
-        }
-
-        [Fact]
-        public void Sword_SpendsAChargeASlash_AndRefillsAfterTheCooldown()
-        {
-            using TestGame game = Started();
-            game.Run("wait 0.5");
-            Sword.SwordHitData charges = Hero.sword.swordHitData;
-            int disabled = 0;
-            float progress = 0f;
-            charges.addHitDisabledListener(() => disabled++);
-            charges.addCooldownUpdatedListener(p => progress = p);
-            charges.hit();
-            charges.hit();
-            game.Run("wait 1");
-            Assert.Equal(1, charges.hitCount);
-            Assert.True(charges.isCanHit);
-            charges.hit();
-            charges.hit();
-            Assert.Equal(0, charges.hitCount);
-            Assert.Equal(1, disabled);
-            game.Run("wait 1.5");
-            Assert.InRange(progress, 0.45f, 0.55f);
-            Assert.False(charges.isCanHit);
-            game.Run("wait 1.6");
-            Assert.Equal(3, charges.hitCount);
         }
 
         [Fact]

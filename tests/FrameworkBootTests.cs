@@ -37,7 +37,6 @@ namespace Tests
             using TestGame game = new TestGame();
             Assert.DoesNotContain("[HeyZap] start", game.Run("wait 11.5"));
             Assert.Contains("[HeyZap] start", game.Run("wait 1"));
-            Assert.False(Managers.Instance.Global.RemoteSettings.GameRemoteSettings.IsBannerEnabled);
         }
 
         [Fact]

@@ -2,6 +2,7 @@
 // driven with the commands a player types.
 using System;
 using System.IO;
+using System.Linq;
 using LorvaTor;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -62,6 +63,7 @@ namespace Tests
             Assert.Equal(1f, Time.timeScale);
             game.Run("tap OnGame_Pause", "wait 0.5");
             Assert.Equal(eGameState.Paused, State);
+            Assert.Equal(0f, Time.timeScale);
             Assert.Contains("toggle Sound Button: off", game.Run("tap Sound Button", "screen"));
             Assert.True(Storage.IsMusicMuted);
             string star = game.Run("tap Star Button");
@@ -69,6 +71,7 @@ namespace Tests
             Assert.Contains("Impression:OpenUrl:Game", star);
             game.Run("tap Close Button", "wait 0.5");
             Assert.Equal(eGameState.Playing, State);
+            Assert.Equal(1f, Time.timeScale);
             GameObject hero = GameObject.Find("Hero");
             string restarted = game.Run("tap OnGame_Pause", "wait 0.5", "tap Restart Button", "wait 1", "screen");
             Assert.Equal(eGameState.Idle, State);
@@ -97,9 +100,16 @@ namespace Tests
         public void F8_EscapeOpensTheQuitDialog_NoResumes_YesQuits()
         {
             using TestGame game = new TestGame();
-            game.Run("wait 1", "tap Start Button", "key Escape", "wait 0.5");
+            game.Run("wait 1", "tap Start Button");
+            CombatTests.WaitUntil(game, () => CombatTests.Living().Length > 0, 10f);
+            game.Run("key Escape", "wait 0.5");
             Assert.Equal(eGameState.QuitMenuOpened, State);
+            Vector3[] enemies = CombatTests.Living().Select(e => e.transform.position).ToArray();
+            game.Run("wait 2");
+            Assert.Equal(0f, Time.timeScale);
+            Assert.Equal(enemies, CombatTests.Living().Select(e => e.transform.position).ToArray());
             game.Run("tap No Button", "wait 0.5");
+            Assert.Equal(1f, Time.timeScale);
             Assert.Equal(eGameState.Playing, State);
             Assert.Contains("[Application.Quit]", game.Run("key Escape", "wait 0.5", "tap Yes Button"));
         }
@@ -173,7 +183,6 @@ namespace Tests
             using TestGame game = new TestGame();
             game.Run("wait 1", "tap OnGame_Start");
             Assert.Equal(eGameState.Playing, State);
-            Assert.Contains("screen Screen_Pause", game.Run("tap OnGame_Pause", "wait 0.5", "screen"));
             game.Run("tap OnGame_Reset");
             Assert.Equal(eGameState.Idle, State);
             Assert.Contains("SSSS", game.Run("tap OnCoreLoop_Awake"));

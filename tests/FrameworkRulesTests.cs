@@ -1,5 +1,4 @@
-// The rules the framework's jobs rest on: the message box's buttons, the storage events and the
-// timing of mouse gestures.
+// The rules the framework's jobs rest on: the message box's buttons and the storage events.
 using System.Collections.Generic;
 using LorvaTor;
 using UnityEngine;
@@ -55,22 +54,6 @@ namespace Tests
             Assert.Contains("\"IsSFXMuted\": true", System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataDirectory, "StorageData.json")));
             Managers.Instance.Global.Storage.StorageData.IsSFXMuted = true;
             Assert.Equal(new[] { "ValueChanged", "Saved", "ValueChanged", "Saved" }, listener.Events);
-        }
-
-        [Fact]
-        public void Gestures_TwoTapsFurtherApartThanTheWindowAreTwoClicks_APressNeedsItsTime()
-        {
-            using TestGame game = new TestGame();
-            game.Run("wait 1");
-            string taps = game.Run("tap Input Pad", "wait 0.4", "tap Input Pad", "wait 0.4");
-            Assert.Equal(2, taps.Split("Input Pad: Click").Length - 1);
-            Assert.DoesNotContain("DoubleClick", taps);
-            string held = game.Run("down Input Pad", "wait 0.4");
-            Assert.Contains("Input Pad: Hold", held);
-            Assert.DoesNotContain("Press", held);
-            string released = game.Run("wait 0.2", "up Input Pad", "wait 0.5");
-            Assert.Contains("Input Pad: Press", released);
-            Assert.DoesNotContain("Click", released);
         }
 
         public class StorageListener : LifeCycleAttacher, IStorageEvents

@@ -1,4 +1,4 @@
-// G11-G18, F7's two continue screens and F8's halt, through the start program's scenes with the
+// G11-G18 and F7's two continue screens, through the start program's scenes with the
 // commands a player types; then the rules they rest on (continue and revive, attempts and the
 // interstitial counter, level advance saved, upgrade costs).
 using System.Linq;
@@ -100,33 +100,13 @@ namespace Tests
         }
 
         [Fact]
-        public void G15_F6_PauseButtonHaltsAndResumes_FrameworkPauseScreenToo()
+        public void G15_PauseButtonHaltsAndResumes()
         {
             using TestGame game = Started();
             Assert.Contains("text Title: Pause", game.Run("tap Pause Button", "wait 0.5", "screen"));
             Assert.Equal(0f, Time.timeScale);
             Assert.DoesNotContain("Title: Pause", game.Run("tap Resume Button", "wait 0.1", "screen"));
             Assert.Equal(1f, Time.timeScale);
-
-            Assert.Contains("screen Screen_Pause", game.Run("tap OnGame_Pause", "wait 0.5", "screen"));
-            Assert.Equal(0f, Time.timeScale);
-            game.Run("tap Close Button", "wait 0.5");
-            Assert.Equal(1f, Time.timeScale);
-            Assert.Equal(eGameState.Playing, State);
-        }
-
-        [Fact]
-        public void F8_QuitBox_HaltsTheGame_NoResumesIt()
-        {
-            using TestGame game = Started();
-            game.Run("wait 3", "key Escape", "wait 0.5");
-            Vector3[] enemies = Living().Select(e => e.transform.position).ToArray();
-            game.Run("wait 2");
-            Assert.Equal(0f, Time.timeScale);
-            Assert.Equal(enemies, Living().Select(e => e.transform.position).ToArray());
-            game.Run("tap No Button", "wait 0.5");
-            Assert.Equal(1f, Time.timeScale);
-            Assert.Equal(eGameState.Playing, State);
         }
 
         [Fact]

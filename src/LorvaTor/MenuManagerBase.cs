@@ -17,8 +17,7 @@ namespace LorvaTor {
         [ReadOnly]
         public MenuScreensRefs MenuScreensRefs;
 
-        [Header("Screens opened by game events (empty: none)")]
-        public string PauseScreenName = "Screen_Pause";
+        [Header("The continue screen opened by the game's pre-over (empty: none)")]
         public string ContinueScreenName = "Screen_Continue2";
 
         protected override int GetExecutionOrder() {
@@ -31,11 +30,8 @@ namespace LorvaTor {
         /// </summary>
         public virtual void OpenMenuScreen(string i_ScreenName) {
             MenuScreenBase screen = GetMenuScreen(i_ScreenName);
-            if (screen == null) {
-                Debug.LogWarning($"MenuManager: no menu screen named {i_ScreenName}");
-                return;
-            }
-            screen.Open();
+            if (screen != null)
+                screen.Open();
         }
 
         public MenuScreenBase GetMenuScreen(string i_ScreenName) {
@@ -50,12 +46,6 @@ namespace LorvaTor {
 
         private static bool IsNamed(MenuScreenBase i_Screen, string i_ScreenName) {
             return i_Screen != null && (i_Screen.name == i_ScreenName || i_Screen.GetType().Name == i_ScreenName);
-        }
-
-        private void OpenMenuScreenIfAny(string i_ScreenName) {
-            MenuScreenBase screen = GetMenuScreen(i_ScreenName);
-            if (screen != null)
-                screen.Open();
         }
 
         private void CloseMenuScreenIfOpen(string i_ScreenName) {
@@ -134,11 +124,11 @@ namespace LorvaTor {
                 return;
             if (MenuScreensRefs.MessageBox != null && MenuScreensRefs.MessageBox.IsOpen)
                 return;
-            OpenMenuScreenIfAny(PauseScreenName);
+            OpenMenuScreen("Screen_Pause");
         }
 
         public virtual void OnGame_UnPause() {
-            CloseMenuScreenIfOpen(PauseScreenName);
+            CloseMenuScreenIfOpen("Screen_Pause");
         }
 
         public virtual void OnGame_Continue() {
@@ -146,7 +136,7 @@ namespace LorvaTor {
         }
 
         public virtual void OnGame_OnGamePreOver() {
-            OpenMenuScreenIfAny(ContinueScreenName);
+            OpenMenuScreen(ContinueScreenName);
         }
 
         public virtual void OnGame_OnGameOver() {

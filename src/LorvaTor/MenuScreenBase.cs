@@ -70,10 +70,8 @@ namespace LorvaTor {
         protected virtual void SetRefs() {
             if (CanvasGroup == null)
                 CanvasGroup = FindCanvasGroup(transform);
-            if (CanvasGroup == null) {
-                Debug.LogError($"{name}: a menu screen needs a CanvasGroup on itself or a child");
+            if (CanvasGroup == null)
                 return;
-            }
             if (Screen == null)
                 Screen = transform.FindDeepChild("Screen");
             if (Screen == null)
@@ -205,12 +203,12 @@ namespace LorvaTor {
                 });
         }
 
-        private static void KillTween(ref Tween io_Tween) {
+        private static void KillTween(ref Tween i_Tween) {
             // A killed tween never completes, so the callback of an interrupted open or close
             // does not run.
-            if (io_Tween != null)
-                io_Tween.Kill();
-            io_Tween = null;
+            if (i_Tween != null)
+                i_Tween.Kill();
+            i_Tween = null;
         }
         #endregion
 

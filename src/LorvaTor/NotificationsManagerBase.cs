@@ -45,10 +45,7 @@ namespace LorvaTor
         public void ScheduleGift(float i_MinutesFromNow)
         {
             if (Notification == null)
-            {
-                Debug.LogWarning("NotificationsManager ScheduleGift: no notification service on this platform");
                 return;
-            }
 
             if (m_GiftNotificationID >= 0)
                 Notification.Cancel(m_GiftNotificationID);

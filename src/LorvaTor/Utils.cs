@@ -43,31 +43,14 @@ namespace LorvaTor
 
         /// <summary>
         /// Opens the store page of the platform the game runs on: the App Store on iOS, Google Play
-        /// everywhere else. An empty id opens nothing.
+        /// everywhere else.
         /// </summary>
         public static void OpenUrlStore(string i_AndroidStoreId, string i_IosStoreId)
         {
-            string url;
             if (Application.platform == RuntimePlatform.IPhonePlayer)
-            {
-                if (string.IsNullOrEmpty(i_IosStoreId))
-                {
-                    Debug.LogWarning("Utils OpenUrlStore: no App Store id");
-                    return;
-                }
-                // App Store ids are numbers; the page address takes them as "id<number>".
-                url = c_AppStoreUrl + (i_IosStoreId.StartsWith("id") ? i_IosStoreId : "id" + i_IosStoreId);
-            }
+                Application.OpenURL(c_AppStoreUrl + "id" + i_IosStoreId);
             else
-            {
-                if (string.IsNullOrEmpty(i_AndroidStoreId))
-                {
-                    Debug.LogWarning("Utils OpenUrlStore: no Google Play id");
-                    return;
-                }
-                url = c_GooglePlayUrl + i_AndroidStoreId;
-            }
-            Application.OpenURL(url);
+                Application.OpenURL(c_GooglePlayUrl + i_AndroidStoreId);
         }
         #endregion
 
@@ -85,10 +68,7 @@ namespace LorvaTor
 
             XmlElement element = findManifestElement(manifest, i_NodeSelector);
             if (element == null)
-            {
-                Debug.LogError($"Utils FetchAndroidManifestData: no element with {i_NodeSelector} in {AndroidManifestPath}");
                 return string.Empty;
-            }
             return getAttribute(element, i_Attribute);
         }
 
@@ -103,10 +83,7 @@ namespace LorvaTor
 
             XmlElement element = findManifestElement(manifest, i_NodeSelector);
             if (element == null)
-            {
-                Debug.LogError($"Utils SaveAndroidManifestData: no element with {i_NodeSelector} in {AndroidManifestPath}");
                 return;
-            }
             setAttribute(element, i_Attribute, i_Value ?? string.Empty);
             manifest.Save(AndroidManifestPath);
         }
@@ -127,10 +104,7 @@ namespace LorvaTor
         private static XmlDocument loadAndroidManifest()
         {
             if (!File.Exists(AndroidManifestPath))
-            {
-                Debug.LogError($"Utils: no Android manifest at {AndroidManifestPath}");
                 return null;
-            }
             XmlDocument manifest = new XmlDocument();
             manifest.PreserveWhitespace = true;
             manifest.Load(AndroidManifestPath);
@@ -168,15 +142,15 @@ namespace LorvaTor
         /// "android:value" is the attribute value in the android namespace; another prefix is
         /// looked up on the element, and a name without prefix has no namespace.
         /// </summary>
-        private static string splitAttributeName(XmlElement i_Element, string i_Attribute, out string o_LocalName)
+        private static string splitAttributeName(XmlElement i_Element, string i_Attribute, out string i_LocalName)
         {
             int colon = i_Attribute.IndexOf(':');
             if (colon < 0)
             {
-                o_LocalName = i_Attribute;
+                i_LocalName = i_Attribute;
                 return null;
             }
-            o_LocalName = i_Attribute.Substring(colon + 1);
+            i_LocalName = i_Attribute.Substring(colon + 1);
             string prefix = i_Attribute.Substring(0, colon);
             return prefix == "android" ? c_AndroidNamespace : i_Element.GetNamespaceOfPrefix(prefix);
         }

@@ -1,13 +1,10 @@
-// Stand-in for Odin Inspector's Sirenix.OdinInspector.InlineEditorAttribute, plain: draws a referenced object's editor inline; only records the mode.
+// Stand-in for Odin Inspector's Sirenix.OdinInspector.InlineEditorAttribute, plain: draws a referenced object's editor inline.
 using System;
 
 namespace Sirenix.OdinInspector {
     [AttributeUsage(AttributeTargets.All, AllowMultiple = false, Inherited = true)]
     public class InlineEditorAttribute : Attribute {
-        public InlineEditorModes Mode { get; private set; }
-
         public InlineEditorAttribute(InlineEditorModes inlineEditorMode) {
-            Mode = inlineEditorMode;
         }
     }
 }

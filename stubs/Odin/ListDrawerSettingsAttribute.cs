@@ -1,4 +1,4 @@
-// Stand-in for Odin Inspector's Sirenix.OdinInspector.ListDrawerSettingsAttribute, plain: inspector list drawing options; only records them.
+// Stand-in for Odin Inspector's Sirenix.OdinInspector.ListDrawerSettingsAttribute, plain: inspector list drawing options.
 using System;
 
 namespace Sirenix.OdinInspector {

@@ -5,7 +5,6 @@ namespace UnityEngine.UI {
         public Color highlightedColor { get; set; }
         public Color pressedColor { get; set; }
         public Color disabledColor { get; set; }
-        public float colorMultiplier { get; set; }
         public float fadeDuration { get; set; }
 
         public static ColorBlock defaultColorBlock {
@@ -15,7 +14,6 @@ namespace UnityEngine.UI {
                 block.highlightedColor = new Color(245f / 255f, 245f / 255f, 245f / 255f, 1f);
                 block.pressedColor = new Color(200f / 255f, 200f / 255f, 200f / 255f, 1f);
                 block.disabledColor = new Color(200f / 255f, 200f / 255f, 200f / 255f, 128f / 255f);
-                block.colorMultiplier = 1f;
                 block.fadeDuration = 0.1f;
                 return block;
             }

@@ -49,7 +49,6 @@ namespace UnityEngine
             GameObject clone = new GameObject(source.name);
             map[source] = clone;
             clone.tag = source.tag;
-            clone.layer = source.layer;
             if (!source.activeSelf) { clone.SetActive(false); }
             if (source.transform is RectTransform) { clone.AddComponent<RectTransform>(); }
             map[source.transform] = clone.transform;

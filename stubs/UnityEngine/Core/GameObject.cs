@@ -15,7 +15,6 @@ namespace UnityEngine
         bool m_ActiveSelf = true;
 
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
 

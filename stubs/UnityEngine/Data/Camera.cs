@@ -32,15 +32,5 @@ namespace UnityEngine {
             Vector3 local = new Vector3(nx * halfWidth, ny * halfHeight, position.z);
             return transform.position + transform.rotation * local;
         }
-
-        // World to screen pixels (origin bottom-left); z is the distance along the camera's forward axis.
-        public Vector3 WorldToScreenPoint(Vector3 position) {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float halfHeight = m_OrthographicSize;
-            float halfWidth = m_OrthographicSize * aspect;
-            float sx = halfWidth == 0f ? 0f : (local.x / halfWidth + 1f) * 0.5f * pixelWidth;
-            float sy = halfHeight == 0f ? 0f : (local.y / halfHeight + 1f) * 0.5f * pixelHeight;
-            return new Vector3(sx, sy, local.z);
-        }
     }
 }

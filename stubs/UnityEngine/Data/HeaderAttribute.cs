@@ -4,10 +4,7 @@ using System;
 namespace UnityEngine {
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
     public class HeaderAttribute : Attribute {
-        public readonly string header;
-
         public HeaderAttribute(string header) {
-            this.header = header;
         }
     }
 }

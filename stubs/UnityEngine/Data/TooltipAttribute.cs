@@ -4,10 +4,7 @@ using System;
 namespace UnityEngine {
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public class TooltipAttribute : Attribute {
-        public readonly string tooltip;
-
         public TooltipAttribute(string tooltip) {
-            this.tooltip = tooltip;
         }
     }
 }
