@@ -18,7 +18,6 @@ namespace Start
 
         public static void Build(ManagersGlobal g)
         {
-            new GameObject("EventSystem").AddComponent<EventSystem>();
             GameObject canvas = Ui("Canvas", null);
             Welcome(canvas.transform, g);
             Settings(canvas.transform, g);

@@ -42,7 +42,7 @@ namespace Tests
             for (float t = 0f; t < maxSeconds && !until(); t += 0.1f)
             {
                 EnemyBase target = Living().OrderBy(e => Vector3.Distance(e.transform.position, Hero.transform.position)).FirstOrDefault();
-                if (target != null) { game.Run(PointAt(head ? target.transform.TransformPoint(target.headshotCollider.offset + Vector2.up * 0.1f) : target.transform.position + Vector3.up * 0.45f)); }
+                if (target != null) { game.Run(PointAt(head ? target.transform.TransformPoint(target.headshotCollider.offset + Vector2.up * 0.1f) : target.transform.position + new Vector3(0f, 0.45f, 0f))); }
                 game.Run("down Attack Button", "wait 0.1");
                 if (trace && (int)(t * 10) % 20 == 0) { Console.Error.WriteLine(string.Join(" | ", game.Run("screen").Split('\n').Where(l => l.StartsWith("enemy") || l.StartsWith("text Title") || l.StartsWith("player") || l.StartsWith("score") || l.Contains("Bullet Count")))); }
             }
@@ -119,7 +119,7 @@ namespace Tests
             // The locked rifle is skipped: the aim button cycles back to the pistol.
             game.Run("tap Aim Button");
             Assert.Contains("hero weapon Pistol (Firearms1H)", game.Run("screen"));
-            Assert.Equal("Pistol", PlayerPrefs.GetString("WeaponSettingManager.activeFirearm"));
+            Assert.Equal("Pistol", PlayerPrefs.GetString("WeaponSettingManager.activeFirearm", ""));
         }
 
         [Fact]
@@ -273,7 +273,7 @@ namespace Tests
             int shots = 50 - bullets.bulletCount;
             Assert.True(shots >= 3);
             Assert.Equal(shots, created);
-            Assert.Equal(bullets.bulletCount, PlayerPrefs.GetInt("BulletManager.bulletCount"));
+            Assert.Equal(bullets.bulletCount, PlayerPrefs.GetInt("BulletManager.bulletCount", 0));
             bool wasEmpty = false;
             bullets.addSetBulletCountListener((c, e) => wasEmpty = e);
             bullets.addBullet(-999);

@@ -72,12 +72,12 @@ namespace Tests
             game.Run("tap Close Button", "wait 0.5");
             Assert.Equal(eGameState.Playing, State);
             Assert.Equal(1f, Time.timeScale);
-            GameObject hero = GameObject.Find("Hero");
+            GameObject hero = UnityEngine.Object.FindObjectOfType<MrPlayer>().gameObject;
             string restarted = game.Run("tap OnGame_Pause", "wait 0.5", "tap Restart Button", "wait 1", "screen");
             Assert.Equal(eGameState.Idle, State);
             Assert.Contains("screen Screen_Welcome", restarted);
             Assert.True(hero == null);
-            Assert.NotNull(GameObject.Find("Hero"));
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<MrPlayer>());
         }
 
         [Fact]

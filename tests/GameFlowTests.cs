@@ -65,7 +65,7 @@ namespace Tests
             Assert.Equal(1, Storage.TotalSessionAttempts);
             Assert.Equal(eGameState.GameOver, State);
 
-            GameObject hero = GameObject.Find("Hero");
+            GameObject hero = Object.FindObjectOfType<MrPlayer>().gameObject;
             Assert.Contains("screen Screen_Welcome", game.Run("tap Play Again Button", "wait 1", "screen"));
             Assert.True(hero == null);
             game.Run("tap Start Button");

@@ -34,10 +34,6 @@ namespace UnityEngine
 
         public Transform transform { get { return m_Transform; } }
 
-        public GameObject gameObject { get { return this; } }
-
-        public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.SceneOf(m_SceneHandle); } }
-
         public bool activeSelf { get { return m_ActiveSelf; } }
 
         public bool activeInHierarchy
@@ -150,11 +146,6 @@ namespace UnityEngine
             {
                 Messages.Call(mb, methodName, value);
             }
-        }
-
-        public static GameObject Find(string name)
-        {
-            return EngineLoop.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
     }
 }

@@ -39,11 +39,6 @@ namespace UnityEngine
             m_Invokes.Add(new InvokeTimer { m_Method = methodName, m_Remaining = time });
         }
 
-        public void CancelInvoke()
-        {
-            m_Invokes.Clear();
-        }
-
         public void CancelInvoke(string methodName)
         {
             m_Invokes.RemoveAll(i => i.m_Method == methodName);

@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return s_Ints.ContainsKey(key) || s_Strings.ContainsKey(key); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
 
         public static int GetInt(string key, int defaultValue)
         {
@@ -46,7 +45,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { s_Strings.Remove(key); s_Ints[key] = value; Save(); }
 
-        public static string GetString(string key) { return GetString(key, ""); }
 
         public static string GetString(string key, string defaultValue)
         {

@@ -30,10 +30,6 @@ namespace UnityEngine {
             return qy * qx * qz;
         }
 
-        public static Quaternion Euler(Vector3 euler) {
-            return Euler(euler.x, euler.y, euler.z);
-        }
-
         // Euler angles in degrees, each in [0, 360), such that Euler(eulerAngles) gives this rotation.
         public Vector3 eulerAngles {
             get {
@@ -93,13 +89,6 @@ namespace UnityEngine {
                 v.y + q.w * ty + (q.z * tx - q.x * tz),
                 v.z + q.w * tz + (q.x * ty - q.y * tx));
         }
-
-        // Unity treats rotations as equal when their dot product is close to 1.
-        public static bool operator ==(Quaternion a, Quaternion b) {
-            return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w > 0.999999f;
-        }
-
-        public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 
         public bool Equals(Quaternion other) {
             return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);

@@ -34,12 +34,6 @@ namespace UnityEngine {
             set { m_Width = value.x; m_Height = value.y; }
         }
 
-        public static bool operator ==(Rect a, Rect b) {
-            return a.m_XMin == b.m_XMin && a.m_YMin == b.m_YMin && a.m_Width == b.m_Width && a.m_Height == b.m_Height;
-        }
-
-        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
-
         public bool Equals(Rect other) {
             return m_XMin.Equals(other.m_XMin) && m_YMin.Equals(other.m_YMin) && m_Width.Equals(other.m_Width) && m_Height.Equals(other.m_Height);
         }

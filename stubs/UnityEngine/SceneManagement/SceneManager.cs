@@ -13,11 +13,8 @@ namespace UnityEngine.SceneManagement
     {
         internal int m_Handle;
         internal string m_Name;
-        internal int m_BuildIndex;
 
         public string name { get { return m_Name; } }
-        public int buildIndex { get { return m_BuildIndex; } }
-        public int handle { get { return m_Handle; } }
         public bool isLoaded { get { int h = m_Handle; return SceneManager.s_Loaded.Any(s => s.m_Handle == h); } }
         public bool IsValid() { return m_Handle != 0; }
 
@@ -114,7 +111,7 @@ namespace UnityEngine.SceneManagement
                     }
                     s_Loaded.Clear();
                 }
-                Scene scene = new Scene { m_Handle = s_NextHandle++, m_Name = s_Registered[load.Item1].Key, m_BuildIndex = load.Item1 };
+                Scene scene = new Scene { m_Handle = s_NextHandle++, m_Name = s_Registered[load.Item1].Key };
                 s_Loaded.Add(scene);
                 if (load.Item2 == LoadSceneMode.Single || s_Active == 0) { s_Active = scene.m_Handle; }
                 EngineLoop.BuildingSceneHandle = scene.m_Handle;
