@@ -4,10 +4,13 @@
 // world object that takes mouse gestures. A screen object stays active; its "Canvas Group" child has
 // the CanvasGroup and its "Screen" child (the scaled panel) holds the named controls. Each control's
 // onClick calls what the prefab's persistent onClick would: a public method of a component in the
-// scene, handed over as a method group.
+// scene, handed over as a method group. The purchase and restore buttons carry Unity IAP's IAPButton
+// (Codeless IAP) beside iAPHelper; the purchase button's On Purchase Complete / Failed events go to
+// iAPManager, as the scene wires them.
 using LorvaTor;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 namespace Start
@@ -43,7 +46,10 @@ namespace Start
             Button(panel, "Quit Button").onClick.AddListener(welcome.CloseGame);
             Button purchase = Button(panel, "Remove Ads Button");
             purchase.gameObject.AddComponent<iAPHelper>().IsRestore = false;
-            purchase.onClick.AddListener(Call(purchase, g.InAppPurchase, "BuyProduct", PurchaseProductId).Invoke);
+            IAPButton iap = purchase.gameObject.AddComponent<IAPButton>();
+            iap.productId = PurchaseProductId;
+            iap.onPurchaseComplete.AddListener(g.InAppPurchase.OnIAP_PurchaseComplete);
+            iap.onPurchaseFailed.AddListener(g.InAppPurchase.OnIAP_PurchaseFailed);
         }
 
         static void Settings(Transform canvas, ManagersGlobal g)
@@ -57,7 +63,7 @@ namespace Start
             about.onClick.AddListener(Call(about, g.Menu, "OpenMenuScreen", "Screen_About").Invoke);
             Button restore = Button(panel, "Restore Button");
             restore.gameObject.AddComponent<iAPHelper>().IsRestore = true;
-            restore.onClick.AddListener(g.InAppPurchase.RestorePurchases);
+            restore.gameObject.AddComponent<IAPButton>().buttonType = IAPButton.ButtonType.Restore;
             Button(panel, "Close Button");
         }
 

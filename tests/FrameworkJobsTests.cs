@@ -121,14 +121,15 @@ namespace Tests
         }
 
         [Fact]
-        public void F12_PurchaseAndRestore_AreDeclined_ThroughTheIAPEvents()
+        public void F12_PurchaseIsDeclined_ThroughTheIAPEvents_RestoreRestoresNothing()
         {
             using TestGame game = new TestGame();
             IapListener listener = new GameObject("IAP listener").AddComponent<IapListener>();
             Assert.Contains("\"remove_ads\" failed: PaymentDeclined", game.Run("wait 1", "tap Remove Ads Button", "wait 0.1"));
             Assert.Equal("PurchaseFailed PaymentDeclined", listener.Last);
-            game.Run("tap Settings Button", "wait 0.5", "tap Restore Button", "wait 0.1");
-            Assert.StartsWith("PurchaseRestoreFailed", listener.Last);
+            listener.Last = null;
+            Assert.Contains("nothing restored", game.Run("tap Settings Button", "wait 0.5", "tap Restore Button", "wait 0.1"));
+            Assert.Null(listener.Last);
         }
 
         [Fact]

@@ -1,4 +1,9 @@
-// Stand-in for Unity's UnityEngine.Events.UnityAction (core module), plain: a parameterless callback delegate.
+// Stand-in for Unity's UnityEngine.Events.UnityAction and UnityAction<T0>, UnityAction<T0, T1> (core module), plain:
+// callback delegates without, with one and with two arguments.
 namespace UnityEngine.Events {
     public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 }
