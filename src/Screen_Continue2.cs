@@ -32,6 +32,7 @@ public class Screen_Continue2 : MenuScreenBase
         CloseButton.onClick.AddListener(() => 
         {
             PressedClose = true;
+            PauseProgressBar();
         });
     }
 

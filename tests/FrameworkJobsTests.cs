@@ -91,8 +91,11 @@ namespace Tests
             Assert.Equal(eGameState.GamePreOver, State);
             game.Run("wait 3");
             Assert.Equal(eGameState.GameOver, State);
-            // The next game's screen is set up afresh: a watched video continues it.
-            game.Run("wait 3", "tap Play Again Button", "wait 1", "tap Start Button", "tap OnGame_OnGamePreOver", "wait 0.5", "tap Ads Video Button", "wait 1");
+            // The next game's screen is set up afresh, and closing it stops its bar: the game after it,
+            // whose screen is still open when that bar would have run out, is continued by a watched video.
+            game.Run("wait 3", "tap Play Again Button", "wait 1", "tap Start Button", "tap OnGame_OnGamePreOver", "wait 0.5", "tap Close Button", "wait 0.5");
+            Assert.Equal(eGameState.GameOver, State);
+            game.Run("tap Play Again Button", "wait 1", "tap Start Button", "tap OnGame_OnGamePreOver", "wait 3.5", "tap Ads Video Button", "wait 1");
             Assert.Equal(eGameState.Playing, State);
         }
 
