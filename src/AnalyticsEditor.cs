@@ -17,14 +17,14 @@ public class AnalyticsEditor
     [PropertyOrder(3)]
     [ShowInInspector]
     public string AndroidTrackerId { get { return m_GAv4 != null ? m_GAv4.androidTrackingCode : string.Empty; }
-        set { m_GAv4.androidTrackingCode = value; } }
+        set { if (m_GAv4 != null) m_GAv4.androidTrackingCode = value; } }
 
     [PropertyOrder(3)]
     [ShowInInspector]
     public string iOSTrackerId
     {
         get { return m_GAv4 != null ? m_GAv4.IOSTrackingCode : string.Empty;}
-        set { m_GAv4.IOSTrackingCode = value; }
+        set { if (m_GAv4 != null) m_GAv4.IOSTrackingCode = value; }
     }
 
     private void setGAv4Params()

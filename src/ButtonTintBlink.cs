@@ -38,6 +38,11 @@ public class ButtonTintBlink : MonoBehaviour {
 		}
 	}
 
+	void OnDisable() {
+		// Deactivation stops the coroutine, so the blink is stopped with it and can start again.
+		StopAnimation();
+	}
+
 	public void StopAnimation() {
 		if (m_AnimationBlinkcoroutine != null) {
 			StopCoroutine(m_AnimationBlinkcoroutine);

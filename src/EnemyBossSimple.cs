@@ -21,7 +21,7 @@ public class EnemyBossSimple : enemyWalkHealth
 
         base.init(aFloor, aVelocity, aMhSpritePrefab);
 
-        mHealthNow = mHealthStart = bsd.health.value;
+        if (bsd != null) mHealthNow = mHealthStart = bsd.health.value;
         mHeadshotDamageScale = MrSTASettingManager.getInstance().enemyPrefabSettings.headshotDamageScale.bossScale;
 
         float scale = bossSettings.scaleData.getScale(mHealthNow);

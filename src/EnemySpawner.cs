@@ -45,6 +45,7 @@ public class EnemySpawner : MonoBehaviour
 
             if (floor == null)
             {
+                floor = MrPlayer.getInstance().activeFloor;
                 positionY = MrPlayer.getInstance().transform.position.y;
             }
             else
@@ -121,6 +122,12 @@ public class EnemySpawner : MonoBehaviour
             Floor f = FloorsManager.getInstance().getFloor(ScreenManager.getInstance().screenId, currFloor.floorId - i);
             if (f == null) break;
             mEnemySpawnPositions.Add(new EnemySpawnPosition(!f.isRight ? ScreenManager.getInstance().screenWidth * 0.5f + spawnScreenDeltaPositionX : -(ScreenManager.getInstance().screenWidth * 0.5f + spawnScreenDeltaPositionX), f.isRight, f));
+        }
+
+        if (mEnemySpawnPositions.Count == 0)
+        {
+            addSpawnPositionLeft();
+            addSpawnPositionRight();
         }
 
         foreach (EnemySpawnPosition esp in mEnemySpawnPositions)

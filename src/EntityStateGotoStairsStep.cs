@@ -13,6 +13,9 @@ public class EntityStateGotoStairsStep : EntityStateBase
     public override Type stateType { get { return Type.GOTO_STAIRS_STEP; } }
     public override bool active {
         set {
+            if (mSequence != null) {
+                mSequence.Kill();
+            }
             if (value) {
                 mFloorNow = mEntityBase.activeFloor;
                 List<Vector3> i_poss = new List<Vector3>();

@@ -102,7 +102,12 @@ public class Gradient : MonoBehaviour {
 
         mainGradient.sprite.sortingOrder = -(aFloorNow.floorId + 3) * 100;
 
+        if (mGradientFloorActive != null) {
+            Destroy(mGradientFloorActive.spriteRenderer.sharedMaterial);
+            Destroy(mGradientFloorActive.gameObject);
+        }
         mGradientFloorActive = null;
+        mGradientUpdateData.updateAlpha = false;
 
         if (floor02.gameObject.activeSelf) {
             GameObject g = Instantiate(floorGradientPrefab, mainGradient.sprite.transform.position, Quaternion.identity, this.transform);

@@ -148,7 +148,6 @@ public class MKAudioManager {
         if (data != null)
         {
             data.source.Play();
-            mSounds.Add(data);
         }
     }
 

@@ -49,7 +49,11 @@ public class MediatorSDK : IMediator
     public void ShowReward(Action<string> i_Callback)
     {
         if (Managers.Instance == null || Managers.Instance.Global == null || Managers.Instance.Global.Ads == null)
-            Managers.Instance.Global.Analytics.LogEvent("TroubleShoot", string.Format("ManagersInstance: {0} Global: {1} Global: {2}", Managers.Instance != null, Managers.Instance.Global != null, Managers.Instance.Global.Ads != null), "None", 0);
+        {
+            if (Managers.Instance != null && Managers.Instance.Global != null && Managers.Instance.Global.Analytics != null)
+                Managers.Instance.Global.Analytics.LogEvent("TroubleShoot", string.Format("ManagersInstance: {0} Global: {1} Global: {2}", Managers.Instance != null, Managers.Instance.Global != null, Managers.Instance.Global.Ads != null), "None", 0);
+            return;
+        }
 
         Managers.Instance.Global.Ads.ShowRewardVideo(i_Callback);
     }

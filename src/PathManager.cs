@@ -37,7 +37,7 @@ public class PathManager
             }
             if (aFinishPoint.y > aStartPoint.y)
             {
-                int startPointIdx = 0;
+                int startPointIdx = -1;
                 for (int k = 0;k < mPoints.Count; k++)
                 {
                     if (mPoints[k].y > aStartPoint.y + DELTA_POS_Y)
@@ -75,7 +75,7 @@ public class PathManager
             }
             else
             {
-                int startPointIdx = 0;
+                int startPointIdx = mPoints.Count;
                 for (int k = mPoints.Count - 1;k >= 0;k--)
                 {
                     if (mPoints[k].y < aStartPoint.y - DELTA_POS_Y)

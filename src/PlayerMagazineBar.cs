@@ -4,6 +4,7 @@ using UnityEngine;
 public class PlayerMagazineBar : ProgressBarBase
 {
     private MrPlayer mMrPlayer;
+    private Coroutine mProgressCoroutine;
 
     protected override void start()
     {
@@ -34,7 +35,11 @@ public class PlayerMagazineBar : ProgressBarBase
 
         if (capacity > 0.001f)
         {
-            StartCoroutine(updateProgressCoroutine((capacity - ammoShooted) / capacity));
+            if (mProgressCoroutine != null)
+            {
+                StopCoroutine(mProgressCoroutine);
+            }
+            mProgressCoroutine = StartCoroutine(updateProgressCoroutine((capacity - ammoShooted) / capacity));
         }
     }
 

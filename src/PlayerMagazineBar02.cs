@@ -196,6 +196,7 @@ public class PlayerMagazineBar02 : MonoBehaviour
     private void rageStartCallback()
     {
         animationData.isAnimation = true;
+        StopAllCoroutines();
         if (gameObject.activeSelf)
         {
             StartCoroutine(animationAlpha0());

@@ -60,11 +60,16 @@ public class SpriteGrayCircle : MonoBehaviour
 
     private void Awake()
     {
-        spriteRenderer.material = new Material(spriteRenderer.material);
+        spriteRenderer.material = new Material(spriteRenderer.sharedMaterial);
         updateTextureData();
         clockwise = mClockwise;
         deltaAngle = mDeltaAngle;
         progress = mProgress;
+    }
+
+    private void OnDestroy()
+    {
+        Destroy(spriteRenderer.sharedMaterial);
     }
 
     void Start()

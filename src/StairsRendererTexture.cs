@@ -62,6 +62,10 @@ public class StairsRendererTexture : StairsRendererBase
         {
             transform.localScale = new Vector3(-1f, 1f, 1f);
         }
+        else
+        {
+            transform.localScale = new Vector3(1f, 1f, 1f);
+        }
 
         stairsTexture.meshRenderer.sortingOrder = -SORTING_ORDER_BUFFER * aFloor.floorId;
 

@@ -19,9 +19,10 @@ public class WWWHelper : MonoBehaviour
         m_WWW = UnityWebRequest.Get(i_URL);
         yield return m_WWW.SendWebRequest();
 
-        if (!m_WWW.isNetworkError)
+        if (!m_WWW.isNetworkError && !m_WWW.isHttpError)
         {
             i_Callback.InvokeSafe(m_WWW.downloadHandler.text);
         }
+        m_WWW.Dispose();
     }
 }

@@ -26,7 +26,7 @@ public class WeaponSettingManager
         {
             weaponData.firearmSetting.init();
             FirearmParams fire = getGunParams(weaponData.firearmSetting.name);
-            if (fire != null)
+            if (fire != null && fire.Name == weaponData.firearmSetting.name)
             {
                 fire.MagazineCapacity = weaponData.firearmSetting.magazineData.getMagazineCapacity();
             }
@@ -114,7 +114,7 @@ public class WeaponSettingManager
     public void weaponUpgraded(WeaponUpgradeSettings.WeaponData aWeaponData)
     {
         FirearmParams fire = getGunParams(aWeaponData.firearmSetting.name);
-        if (fire != null)
+        if (fire != null && fire.Name == aWeaponData.firearmSetting.name)
         {
             fire.MagazineCapacity = aWeaponData.firearmSetting.magazineData.getMagazineCapacity();
         }

@@ -319,6 +319,12 @@ namespace Tests
             Assert.Equal(1.6f, bosses.scaleData.getScale(40));
             LevelManager.getInstance().nextLevel();
             Assert.NotNull(bosses.getCurrentBossData().bossPrefab);
+            // With no data for the level and no defaults, the boss keeps its prefab's health.
+            bosses.bossDatas.Clear();
+            bosses.bossDataDefaults = null;
+            EnemyBossSimple plain = Spawn<EnemyBossSimple>(game, Start.GameAssets.Get().Boss);
+            Assert.Equal(1, plain.healthStart);
+            Assert.Equal(1f, Mathf.Abs(plain.transform.localScale.x));
         }
     }
 }

@@ -177,7 +177,11 @@ namespace Tests
             game.Run("wait 1");
             Assert.Contains("Input Pad: Click", game.Run("tap Input Pad", "wait 0.5"));
             Assert.Contains("Input Pad: DoubleClick", game.Run("tap Input Pad", "tap Input Pad", "wait 0.5"));
+            // A second tap held briefly still ends a double click within the window.
+            Assert.Contains("Input Pad: DoubleClick", game.Run("tap Input Pad", "down Input Pad", "wait 0.15", "up Input Pad", "wait 0.5"));
             Assert.Contains("Input Pad: Press", game.Run("down Input Pad", "wait 1", "up Input Pad"));
+            // A quick tap after a long still hold is a click again.
+            Assert.Contains("Input Pad: Click", game.Run("wait 0.5", "down Input Pad", "up Input Pad", "wait 0.5"));
             Assert.Contains("Input Pad: Drag (100.00, 50.00)", game.Run("down Input Pad", "pointer 100 50", "wait 0.2", "up Input Pad"));
         }
 

@@ -1,4 +1,4 @@
-// The rules the framework's jobs rest on: the message box's buttons and the storage events.
+// The rules the framework's jobs rest on: the message box's buttons and queue, the scene and storage events.
 using System.Collections.Generic;
 using LorvaTor;
 using UnityEngine;
@@ -23,6 +23,38 @@ namespace Tests
             Assert.Contains("screen MessageBox", game.Run("tap Next Button", "wait 0.5", "screen"));
             Assert.Equal(1, next);
             Assert.DoesNotContain("screen MessageBox", game.Run("tap Ok Button", "wait 0.5", "screen"));
+        }
+
+        [Fact]
+        public void MessageBox_AMessageOpenedWhileOneIsShown_IsShownWhenThatOneCloses()
+        {
+            using TestGame game = new TestGame();
+            game.Run("wait 1", "tap Quit Button", "wait 0.5", "key Escape", "wait 0.5");
+            string screen = game.Run("tap No Button", "wait 1", "screen");
+            Assert.Contains("text Message Text: Do you want to quit?", screen);
+            Assert.Contains("button No Button", screen);
+            Assert.DoesNotContain("screen MessageBox", game.Run("tap No Button", "wait 1", "screen"));
+        }
+
+        [Fact]
+        public void SceneUnload_ReportsTheUnloadedScene_AlsoWhenItWaitsForTheUnload()
+        {
+            using TestGame game = new TestGame();
+            game.Run("wait 1");
+            SceneListener listener = new GameObject("Scene listener").AddComponent<SceneListener>();
+            UnityEngine.Object.DontDestroyOnLoad(listener.gameObject);
+            game.Run("wait 0.1");
+            typeof(GameSceneManagerBase).GetMethod("UnLoadScene", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Managers.Instance.Global.Scene, new object[] { "Game", true, null });
+            game.Run("wait 0.2");
+            Assert.Equal(new[] { "Game" }, listener.Unloaded);
+        }
+
+        public class SceneListener : LifeCycleAttacher, ISceneEvents
+        {
+            public List<string> Unloaded = new List<string>();
+            public void OnScene_Loaded(UnityEngine.SceneManagement.Scene i_Scene, UnityEngine.SceneManagement.LoadSceneMode i_Mode) { }
+            public void OnScene_UnLoaded(UnityEngine.SceneManagement.Scene i_Scene) { Unloaded.Add(i_Scene.name); }
         }
 
         [Fact]

@@ -165,6 +165,44 @@ namespace Tests
             Assert.Equal(floor.stairsSteps[floor.stepsCount - 1].stepUp.position, w.transform.position);
         }
 
+        [Fact]
+        public void GotoStairsStep_ActivatedAgainWhileWalking_WalksOnlyTheNewRoute()
+        {
+            using TestGame game = NewGame();
+            game.Run("wait 0.2");
+            Floor floor = FloorsManager.getInstance().getFloor(0, 0), above = FloorsManager.getInstance().getFloor(0, 1);
+            Walker w = new GameObject("Walker").AddComponent<Walker>();
+            w.velocity = 5f;
+            w.transform.position = floor.stairsSteps[0].step01.position;
+            game.Run("wait 0.1");
+            w.StepTo(floor, above, 2);
+            game.Run("wait 0.5");
+            w.StepTo(floor, above, 2);
+            game.Run("wait 10");
+            Assert.Equal(1, w.Completed);
+            Assert.Equal(above.stairsSteps[2].stepUp.position, w.transform.position);
+        }
+
+        [Fact]
+        public void Paths_RunThroughTheStairsPointsOnTheWay_AndStraightWhereNoneLie()
+        {
+            using TestGame game = NewGame();
+            game.Run("wait 0.2");
+            PathManager paths = PathManager.getInstance();
+            Floor bottom = FloorsManager.getInstance().getFloor(0, 0), top = FloorsManager.getInstance().getLastFloor();
+            Vector3 start = bottom.stairsSteps[0].step01.position, finish = FloorsManager.getInstance().getFloor(0, 2).transform.position;
+            System.Collections.Generic.List<Vector3> up = paths.getPath(start, finish);
+            Assert.True(up.Count > 2);
+            Assert.Equal(finish, up[up.Count - 1]);
+            Assert.All(up, p => Assert.InRange(p.y, start.y - 0.1f, finish.y + 0.1f));
+            // Above the highest point and below the lowest, the way is straight.
+            Vector3 rise = new Vector3(0f, 1f, 0f);
+            Vector3 high = top.stairsSteps[top.stairsSteps.Count - 1].stepUp.position + 5f * rise;
+            Assert.Equal(new[] { high + rise }, paths.getPath(high, high + rise));
+            Vector3 low = start - 5f * rise;
+            Assert.Equal(new[] { low - rise }, paths.getPath(low, low - rise));
+        }
+
         /// <summary>A bare entity that runs the game's move states.</summary>
         public class Walker : EntityBase
         {
@@ -172,18 +210,22 @@ namespace Tests
             public int StepsStarted;
             EntityStateGotoPosition m_Go;
             EntityStateGotoStairsUp m_Up;
+            EntityStateGotoStairsStep m_Step;
 
             protected override void start()
             {
                 base.start();
                 m_Go = new EntityStateGotoPosition(this, "go");
                 m_Up = new EntityStateGotoStairsUp(this);
+                m_Step = new EntityStateGotoStairsStep(this);
                 mStates.Add(m_Go);
                 mStates.Add(m_Up);
+                mStates.Add(m_Step);
             }
 
             public void GoTo(Vector3 p) { m_Go.endPosition = p; activateState(m_Go); }
             public void ClimbFrom(Floor f) { mActiveFloor = f; activateState(m_Up); }
+            public void StepTo(Floor from, Floor to, int step) { mActiveFloor = from; m_Step.init(to, step); activateState(m_Step); }
             public override void stateCompleted(EntityStateBase s) { Completed++; }
             public override void stateStepStarted(EntityStateBase s) { StepsStarted++; }
         }

@@ -129,7 +129,9 @@ namespace LorvaTor {
 
         private IEnumerator UnLoadSceneCoroutine(string i_SceneName, bool i_IsAsync, Action i_OnSceneUnLoadedCallback = null) {
             // Unloading always uses UnloadSceneAsync; when i_IsAsync is false the coroutine does
-            // not wait, so the unload events fire in the same frame, before the scene is gone.
+            // not wait, so the unload events fire in the same frame, before the scene is gone. The
+            // scene is looked up first, since an unloaded scene can no longer be found by name.
+            Scene scene = SceneManager.GetSceneByName(i_SceneName);
             var ao = SceneManager.UnloadSceneAsync(i_SceneName);
 
             if (i_IsAsync) {
@@ -137,7 +139,7 @@ namespace LorvaTor {
                     yield return null;
                 }
             }
-            OnScene_UnLoaded(SceneManager.GetSceneByName(i_SceneName));
+            OnScene_UnLoaded(scene);
             i_OnSceneUnLoadedCallback.InvokeSafe();
             yield return null;
         }

@@ -113,7 +113,10 @@ namespace LorvaTor
 
             if (MouseState == eMouseState.Down)
             {
-                m_CurrTimeToDoDoubleClick += Time.deltaTime;
+                // While a click is pending without IndependantClickAndPress, ClickTimer below
+                // advances the double-click timer, so it is advanced here only otherwise.
+                if (IndependantClickAndPress || m_NumClicks == 0)
+                    m_CurrTimeToDoDoubleClick += Time.deltaTime;
                 m_CurrTimeToStartPress += Time.deltaTime;
 
                 // Once TimeToStartPress has passed, Press is raised on every frame that the button
@@ -245,6 +248,7 @@ namespace LorvaTor
             MouseState = eMouseState.Up;
             m_IsPressing = false;
             m_CurrTimeToStartPress = 0;
+            m_CurrTimetoPressAfterDragIdle = 0;
             m_isDraging = false;
 
             if (m_NumClicks == 2)

@@ -32,6 +32,7 @@ namespace LorvaTor
 
         [ShowInInspector] [ReadOnly] private MessageBoxConfig CurrentMessageBoxConfig;
         [ShowInInspector] [ReadOnly] private bool m_IsAvailable = true;
+        [ShowInInspector] [ReadOnly] private int m_WaitingCount;
        
         [BoxGroup("Debug")] public float Size = 1;
         [BoxGroup("Debug")] public Vector2 Position = Vector2.zero;
@@ -85,7 +86,9 @@ namespace LorvaTor
         protected override void OnScreenCloseEnd()
         {
             base.OnScreenCloseEnd();
-            gameObject.SetActive(false);
+            // Deactivating would stop the coroutines of the messages waiting for this box.
+            if (m_WaitingCount == 0)
+                gameObject.SetActive(false);
             m_IsAvailable = true;
             clearAllListeners();
             CurrentMessageBoxConfig.OnCloseEndCallback.InvokeSafe();
@@ -106,11 +109,15 @@ namespace LorvaTor
         public IEnumerator OpenCoroutine(string i_Message, MessageBoxConfig i_MessageBoxConfig)
         {
             if (!m_IsAvailable)
+            {
+                m_WaitingCount++;
                 yield return new WaitUntil(() =>
                 {
                     var a = true;
                     return m_IsAvailable == a;
                 });
+                m_WaitingCount--;
+            }
 
             m_IsAvailable = false;
             MessageText.text = i_Message;
@@ -169,7 +176,8 @@ namespace LorvaTor
         }
         private void OnSetSizeEnd()
         {
-            m_IsAvailable = CanvasGroup.interactable = true;
+            CanvasGroup.interactable = true;
+            m_IsAvailable = !IsOpen;
         }
         public void SetPosition(Vector2 i_LocalPosition)
         {
@@ -181,8 +189,8 @@ namespace LorvaTor
         [Button][BoxGroup("Debug")]
         private void ResetSizeAndPosition()
         {
-            OpenedSize = Vector3.one;
-            Screen.transform.localPosition = Vector2.zero;
+            Size = 1;
+            Position = Vector2.zero;
             SetPosition();
             SetSize();
         }

@@ -1,8 +1,8 @@
 /*
  * Waits for Unity Remote Settings to finish and falls back to a timeout path if it does not finish
  * in time. OnInit_AppLaunch schedules StartWithTimeout after RemoteSettingsTimeoutSeconds. The
- * Completed handler cancels that schedule, records in the static s_WasLastUpdatedFromServer
- * whether the data came from the server, and on a server result forwards an update to
+ * Completed handler records in the static s_WasLastUpdatedFromServer whether the data came from
+ * the server, and on a server result cancels that schedule and forwards an update to
  * LifeCycleManager. If the timer fires first, the timeout path tells LifeCycleManager and forces a
  * fresh fetch. A later Completed from that fetch can still raise an update.
  */
@@ -101,11 +101,11 @@ namespace LorvaTor {
             // Set before the update is forwarded, so listeners reading GameRemoteSettings already
             // get remote values.
             s_WasLastUpdatedFromServer = wasUpdatedFromServer;
-            // Cancelled on every completion; when wasUpdatedFromServer is false, the timeout is
-            // dropped and no update is forwarded.
-            CancelInvoke(nameof(StartWithTimeout));
+            // Only a server answer cancels the timeout; a completion from cached or local data
+            // leaves it to run the timeout path.
 
             if (wasUpdatedFromServer) {
+                CancelInvoke(nameof(StartWithTimeout));
                 OnRemote_SettingsUpdate(GameRemoteSettings);
             }
         }

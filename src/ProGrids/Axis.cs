@@ -1,5 +1,5 @@
 /*
- * Axis flags; X, Y, Z and NegX each use a single bit and can be combined with OR.
+ * Axis flags; each axis uses a single bit and can be combined with OR.
  */
 using System;
 
@@ -13,7 +13,7 @@ namespace ProGrids
         Y = 2,
         Z = 4,
         NegX = 8,
-        NegY = 16 + 4 + 2,
-        NegZ = 32 + 16 + 2
+        NegY = 16,
+        NegZ = 32
     }
 }

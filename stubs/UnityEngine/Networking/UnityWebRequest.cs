@@ -1,13 +1,15 @@
 // Stand-in for Unity's UnityEngine.Networking.UnityWebRequest: a real HTTP GET through HttpClient.
+using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient s_Client = new HttpClient();
         readonly string m_Url;
+        HttpResponseMessage m_Response;
 
         UnityWebRequest(string url) { m_Url = url; }
 
@@ -15,19 +17,25 @@ namespace UnityEngine.Networking
 
         public bool isNetworkError { get; private set; }
 
+        public bool isHttpError { get; private set; }
+
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation();
-            s_Client.GetStringAsync(m_Url).ContinueWith(t =>
+            s_Client.GetAsync(m_Url).ContinueWith(t =>
             {
                 isNetworkError = t.IsFaulted || t.IsCanceled;
-                downloadHandler.text = isNetworkError ? "" : t.Result;
+                m_Response = isNetworkError ? null : t.Result;
+                isHttpError = m_Response != null && !m_Response.IsSuccessStatusCode;
+                downloadHandler.text = m_Response == null ? "" : m_Response.Content.ReadAsStringAsync().Result;
                 op.isDone = true;
             }, TaskScheduler.Default);
             return op;
         }
+
+        public void Dispose() { if (m_Response != null) { m_Response.Dispose(); } }
     }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }

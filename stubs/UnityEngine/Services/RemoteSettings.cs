@@ -1,7 +1,8 @@
 // Stand-in for Unity Analytics' Remote Settings service (UnityEngine.RemoteSettings), a server that
 // can't be had here: a small working replacement. The service's answer is a local JSON file of
 // key/values (EngineLoop.RemoteSettingsFile, set by the host); it arrives one second after the app
-// starts or after ForceUpdate. With no file there is no answer, as on an offline device.
+// starts or after ForceUpdate. With no file the device is offline: the fetch completes without the
+// server, from the (empty) cache of earlier sessions.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,7 +41,7 @@ namespace UnityEngine
             if (s_AnswerAt < 0f || Time.unscaledTime < s_AnswerAt) { return; }
             s_AnswerAt = -1f;
             string file = EngineLoop.RemoteSettingsFile;
-            if (string.IsNullOrEmpty(file) || !File.Exists(file)) { return; }
+            if (string.IsNullOrEmpty(file) || !File.Exists(file)) { Completed?.Invoke(false, false, 0); return; }
             Dictionary<string, JsonElement> values = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(file));
             bool changed = false;
             foreach (KeyValuePair<string, JsonElement> kv in values)
