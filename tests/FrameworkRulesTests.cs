@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using LorvaTor;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -53,8 +54,8 @@ namespace Tests
         public class SceneListener : LifeCycleAttacher, ISceneEvents
         {
             public List<string> Unloaded = new List<string>();
-            public void OnScene_Loaded(UnityEngine.SceneManagement.Scene i_Scene, UnityEngine.SceneManagement.LoadSceneMode i_Mode) { }
-            public void OnScene_UnLoaded(UnityEngine.SceneManagement.Scene i_Scene) { Unloaded.Add(i_Scene.name); }
+            public void OnScene_Loaded(Scene i_Scene, LoadSceneMode i_Mode) { }
+            public void OnScene_UnLoaded(Scene i_Scene) { Unloaded.Add(i_Scene.name); }
         }
 
         [Fact]

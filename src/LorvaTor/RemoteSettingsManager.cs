@@ -101,9 +101,9 @@ namespace LorvaTor {
             // Set before the update is forwarded, so listeners reading GameRemoteSettings already
             // get remote values.
             s_WasLastUpdatedFromServer = wasUpdatedFromServer;
+
             // Only a server answer cancels the timeout; a completion from cached or local data
             // leaves it to run the timeout path.
-
             if (wasUpdatedFromServer) {
                 CancelInvoke(nameof(StartWithTimeout));
                 OnRemote_SettingsUpdate(GameRemoteSettings);
