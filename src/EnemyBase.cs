@@ -78,7 +78,7 @@ public class EnemyBase : EntityBase
 
         if (MrSTASettingManager.getInstance().graphicSetting.showEnemiesHealthBar)
         {
-            GameObject t = Instantiate(MrSTASettingManager.getInstance().enemyPrefabSettings.healthBarPrefabs, healthBarPosition.position, Quaternion.identity) as GameObject;
+            GameObject t = Instantiate(MrSTASettingManager.getInstance().enemyPrefabSettings.healthBarPrefabs, healthBarPosition.position, Quaternion.identity);
             t.GetComponent<EnemyHealthBar>().enemyBase = this;
         }
 
@@ -133,7 +133,7 @@ public class EnemyBase : EntityBase
             string nameMh = mhSprite.gameObject.name;
             Transform parentMh = mhSprite.transform.parent;
             Destroy(mhSprite.gameObject);
-            GameObject tMh = Instantiate(aMhSpritePrefab, parentMh) as GameObject;
+            GameObject tMh = Instantiate(aMhSpritePrefab, parentMh);
             tMh.name = nameMh;
             mhSprite = tMh.GetComponent<MHSprite>();
             tMh.transform.localPosition = posMh;
@@ -194,13 +194,13 @@ public class EnemyBase : EntityBase
             {
                 Instantiate(headshotDieData.headShotGFXPrefab, headshotDieData.headShotGFXPosition.position, Quaternion.identity);
             }
-            GameObject deadHead = Instantiate(headshotDieData.deadHeadPrefab, mhSprite.character.HeadRenderer.transform.position, mhSprite.character.HeadRenderer.transform.rotation) as GameObject;
+            GameObject deadHead = Instantiate(headshotDieData.deadHeadPrefab, mhSprite.character.HeadRenderer.transform.position, mhSprite.character.HeadRenderer.transform.rotation);
             mhSprite.character.HeadRenderer.transform.parent = deadHead.transform;
             mhSprite.character.HeadRenderer.transform.localPosition = Vector3.zero;
             mhSprite.character.HeadRenderer.transform.localRotation = Quaternion.identity;
             deadHead.GetComponent<FlyPart>().init(aHitDir);
 
-            GameObject deadBody = Instantiate(headshotDieData.deadBodyPrefab, mhSprite.transform.position, mhSprite.transform.rotation) as GameObject;
+            GameObject deadBody = Instantiate(headshotDieData.deadBodyPrefab, mhSprite.transform.position, mhSprite.transform.rotation);
             mhSprite.transform.parent = deadBody.transform;
             mhSprite.transform.localPosition = Vector3.zero;
             mhSprite.transform.localRotation = Quaternion.identity;

@@ -21,7 +21,7 @@ public class EnemyDynamite : enemyWalkHealth
 
         mhSprite.character.ShieldRenderer.enabled = false;
 
-        mDynamite = GameObject.Instantiate(dynamitePrefab, mhSprite.character.ShieldRenderer.transform) as GameObject;
+        mDynamite = GameObject.Instantiate(dynamitePrefab, mhSprite.character.ShieldRenderer.transform);
         mDynamite.transform.localPosition = Vector3.zero;
         mDynamite.transform.localScale = Vector3.one;
     }

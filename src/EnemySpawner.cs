@@ -148,7 +148,7 @@ public class EnemySpawner : MonoBehaviour
 
                 EnemySpawnPosition esp = mEnemySpawnPositions[Random.Range(0, mEnemySpawnPositions.Count)];
 
-                GameObject go = Instantiate(currentBossData.bossPrefab, transform) as GameObject;
+                GameObject go = Instantiate(currentBossData.bossPrefab, transform);
                 go.transform.position = new Vector3(esp.positionX, esp.positionY, 0);
 
                 EnemyBase enemyBase = go.GetComponent<EnemyBase>();
@@ -203,7 +203,7 @@ public class EnemySpawner : MonoBehaviour
 
                 EnemyPrefabSettings.EnemyPrefabData epd = epsi.getEnemyPrefabData(currentLevelData.getEnemyType());
 
-                GameObject go = Instantiate(epd.prefab, transform) as GameObject;
+                GameObject go = Instantiate(epd.prefab, transform);
                 go.transform.position = new Vector3(esp.positionX, esp.positionY, 0);
 
                 EnemyBase enemyBase = go.GetComponent<EnemyBase>();
@@ -230,7 +230,7 @@ public class EnemySpawner : MonoBehaviour
     {
         if (gradientData.darkSpritePrefab != null)
         {
-            GameObject go = GameObject.Instantiate(gradientData.darkSpritePrefab, aGameObject.transform) as GameObject;
+            GameObject go = GameObject.Instantiate(gradientData.darkSpritePrefab, aGameObject.transform);
 
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;
