@@ -11,7 +11,7 @@ public class AutoScalePanel : MonoBehaviour{
 
 	public void scalePanel() {
 		RectTransform rtChild  = GetComponent<RectTransform>();
-		RectTransform rtParent = (RectTransform)transform.parent.GetComponent<RectTransform>();
+		RectTransform rtParent = transform.parent.GetComponent<RectTransform>();
 
 		if (rtChild != null && rtParent != null) {
 			if (rtChild.rect.width > rtParent.rect.width) {

@@ -228,7 +228,7 @@ public class MHWeaponControls : MonoBehaviour
             if (mIsControlFlipParent)
             {
                 //Flips character depending on mouse position (should be disabled in local multiplayer mode).
-                parentTransform.localScale = new Vector3(((Vector2)target).x > parentTransform.position.x ? -1 : 1, 1, 1);
+                parentTransform.localScale = new Vector3(target.x > parentTransform.position.x ? -1 : 1, 1, 1);
             }
         }
             
