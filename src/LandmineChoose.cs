@@ -44,7 +44,6 @@ public class LandmineChoose : MonoBehaviour
         if (isWork)
         {
             mTimeChoose -= Time.deltaTime;
-            string timeString = mTimeChoose.ToString("F1");
             textMesh.text = mTimeChoose.ToString("F1");
             if (!isWork)
             {
