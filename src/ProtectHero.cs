@@ -225,9 +225,7 @@ public class ProtectHero : EntityBase
                 return;
             }
 
-            var tempObj = Instantiate(MrSTASettingManager.getInstance().landmineSetting.lanmineChoosePrefab);
-
-            mLandmineData.landmineChoose = tempObj.GetComponent<LandmineChoose>();
+            mLandmineData.landmineChoose = Instantiate(MrSTASettingManager.getInstance().landmineSetting.lanmineChoosePrefab).GetComponent<LandmineChoose>();
             mLandmineData.landmineChoose.init(floor, lanmineChoosePlaceCompleteCallback);
 
             mLandmineData.state = LandmineData.STATE.WAIT_CHOOSE;
