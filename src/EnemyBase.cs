@@ -78,8 +78,8 @@ public class EnemyBase : EntityBase
 
         if (MrSTASettingManager.getInstance().graphicSetting.showEnemiesHealthBar)
         {
-            GameObject t = Instantiate(MrSTASettingManager.getInstance().enemyPrefabSettings.healthBarPrefabs, healthBarPosition.position, Quaternion.identity);
-            t.GetComponent<EnemyHealthBar>().enemyBase = this;
+            GameObject healthBar = Instantiate(MrSTASettingManager.getInstance().enemyPrefabSettings.healthBarPrefabs, healthBarPosition.position, Quaternion.identity);
+            healthBar.GetComponent<EnemyHealthBar>().enemyBase = this;
         }
 
         EnemyManager.getInstance().enemySpawn(this);

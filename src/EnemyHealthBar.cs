@@ -22,10 +22,10 @@ public class EnemyHealthBar : ProgressBarBase
                 Gradient gradient = FindObjectOfType<Gradient>();
                 if (gradient != null)
                 {
-                    var tempObj = Instantiate(darkSpritePrefab, transform);
-                    tempObj.transform.position = enemyBase.transform.position;
-                    tempObj.transform.localScale = Vector3.one;
-                    tempObj.GetComponent<DarkSprite>().init(gradient.mainGradient.main, gameObject);
+                    var darkSprite = Instantiate(darkSpritePrefab, transform);
+                    darkSprite.transform.position = enemyBase.transform.position;
+                    darkSprite.transform.localScale = Vector3.one;
+                    darkSprite.GetComponent<DarkSprite>().init(gradient.mainGradient.main, gameObject);
                 }
             }
         }

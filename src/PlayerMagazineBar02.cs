@@ -60,10 +60,10 @@ public class PlayerMagazineBar02 : MonoBehaviour
         float posStartX = ((float)max - 1) / 2 * deltaPosBulletAmmo;
         for (int i = 0; i < max; i++)
         {
-            GameObject tempObj = Instantiate(bulletAmmoPrefab, bulletIconTransform);
-            tempObj.transform.localScale = Vector3.one;
-            tempObj.transform.localPosition = new Vector3(posStartX - deltaPosBulletAmmo * i, 0, 0);
-            mAmmos.Add(tempObj);
+            GameObject ammoIcon = Instantiate(bulletAmmoPrefab, bulletIconTransform);
+            ammoIcon.transform.localScale = Vector3.one;
+            ammoIcon.transform.localPosition = new Vector3(posStartX - deltaPosBulletAmmo * i, 0, 0);
+            mAmmos.Add(ammoIcon);
         }
     }
 
@@ -170,9 +170,9 @@ public class PlayerMagazineBar02 : MonoBehaviour
 
             if (ammoTransform != null)
             {
-                var tempObj = Instantiate(bulletAmmoPrefab, ammoTransform.position, Quaternion.identity);
-                tempObj.transform.localScale = Vector3.one;
-                var flyPart = tempObj.GetComponent<FlyPart>();
+                var flyingAmmo = Instantiate(bulletAmmoPrefab, ammoTransform.position, Quaternion.identity);
+                flyingAmmo.transform.localScale = Vector3.one;
+                var flyPart = flyingAmmo.GetComponent<FlyPart>();
                 if (flyPart != null)
                 {
                     flyPart.init(Vector2.up);
