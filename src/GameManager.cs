@@ -182,8 +182,8 @@ public class GameManager : MonoBehaviour
                 Vector3 position = aEnemy.mhSprite.character.HeadRenderer.transform.position;
                 position.y += headshotEffectData.upHeadPosition * aEnemy.transform.localScale.y;
 
-                GameObject gameObject = Instantiate<GameObject>(headshotEffectData.headShotEffectPrefab, position, Quaternion.identity);
-                gameObject.GetComponent<HeadshotEffect>().endPosition = headshotEffectData.endPosition;
+                GameObject headshotEffect = Instantiate<GameObject>(headshotEffectData.headShotEffectPrefab, position, Quaternion.identity);
+                headshotEffect.GetComponent<HeadshotEffect>().endPosition = headshotEffectData.endPosition;
             }
         }
     }
