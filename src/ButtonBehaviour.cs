@@ -70,10 +70,10 @@ public class ButtonBehaviour : SerializedMonoBehaviour
 
         if(method != null)
         { 
-            var m_ButtonActionText = method.Name;
+            var buttonActionText = method.Name;
 
-            m_Text.text = m_ButtonActionText;
-            name = m_ButtonActionText;
+            m_Text.text = buttonActionText;
+            name = buttonActionText;
             removeClickListener();
             m_PrevButtonEvent = () => { method.Invoke(this, new object[method.GetParameters().Length]); };
             m_Button.onClick.AddListener(m_PrevButtonEvent); //Change Action

@@ -55,9 +55,9 @@ public class StairsSprite : StairsRendererBase
                 stair.color = color;
             }
 
-            foreach (var mDecor in mDecors)
+            foreach (var decor in mDecors)
             {
-                mDecor.color = color;
+                decor.color = color;
             }
         }
     }
@@ -81,9 +81,9 @@ public class StairsSprite : StairsRendererBase
             stairs[i].color = color;
         }
 
-        foreach (var mDecor in mDecors)
+        foreach (var decor in mDecors)
         {
-            mDecor.color = color;
+            decor.color = color;
         }
 
         for (int i = (aStepsCount + 1); i < stairs.Count; i++)
