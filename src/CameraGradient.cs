@@ -35,6 +35,6 @@ public class CameraGradient : MonoBehaviour
 
     private void walkToNextFloorOverCallback()
     {
-        spriteRenderer.sortingOrder = -(mFloorId + deltaFloorId) * 100;
+        spriteRenderer.sortingOrder = -(mFloorId + deltaFloorId) * StairsRendererSpritePos.SORTING_ORDER_BUFFER;
     }
 }

@@ -100,7 +100,7 @@ public class Gradient : MonoBehaviour {
         mGradientUpdateData.posYPlayerStart = aFloorNow.transform.position.y;
         mGradientUpdateData.posYPlayerFinish = floor01.transform.position.y;
 
-        mainGradient.sprite.sortingOrder = -(aFloorNow.floorId + 3) * 100;
+        mainGradient.sprite.sortingOrder = -(aFloorNow.floorId + 3) * StairsRendererSpritePos.SORTING_ORDER_BUFFER;
 
         if (mGradientFloorActive != null) {
             Destroy(mGradientFloorActive.spriteRenderer.sharedMaterial);
@@ -112,7 +112,7 @@ public class Gradient : MonoBehaviour {
         if (floor02.gameObject.activeSelf) {
             GameObject g = Instantiate(floorGradientPrefab, mainGradient.sprite.transform.position, Quaternion.identity, this.transform);
             mGradientFloorActive = g.GetComponent<GradientFloor>();
-            mGradientFloorActive.spriteRenderer.sortingOrder = -(aFloorNow.floorId + 2) * 100;
+            mGradientFloorActive.spriteRenderer.sortingOrder = -(aFloorNow.floorId + 2) * StairsRendererSpritePos.SORTING_ORDER_BUFFER;
             mGradientFloorActive.setColors();
 
             SpriteRenderer sr = ((StairsRendererSpritePos)floor02.stairsRenderer).stairs;
@@ -124,8 +124,8 @@ public class Gradient : MonoBehaviour {
             sm.sprite = sr.sprite;
             sm.backSortingLayerID = mGradientFloorActive.spriteRenderer.sortingLayerID;
             sm.frontSortingLayerID = mGradientFloorActive.spriteRenderer.sortingLayerID;
-            sm.backSortingOrder = -(aFloorNow.floorId + 2) * 100;
-            sm.frontSortingOrder = -(aFloorNow.floorId + 2) * 100 + 1;
+            sm.backSortingOrder = -(aFloorNow.floorId + 2) * StairsRendererSpritePos.SORTING_ORDER_BUFFER;
+            sm.frontSortingOrder = -(aFloorNow.floorId + 2) * StairsRendererSpritePos.SORTING_ORDER_BUFFER + 1;
             sm.isCustomRangeActive = true;
         } else {
             mainGradient.gradientFloor.setColors();
