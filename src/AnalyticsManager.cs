@@ -35,7 +35,7 @@ public class AnalyticsManager
     {
         get
         {
-            return $"CurrentLevel: {{0}} TotalHeadShots: {{1}} SessionAttempts: {{2}} TotalAttempts: {{3}} TotalVideosWatched: {{4}}";
+            return "CurrentLevel: {0} TotalHeadShots: {1} SessionAttempts: {2} TotalAttempts: {3} TotalVideosWatched: {4}";
         }
     }
 
@@ -43,7 +43,7 @@ public class AnalyticsManager
     {
         get
         {
-            return $"CurrentLevel: {{0}} LevelHeadShots: {{1}} TotalHeadShots: {{2}} SessionAttempts: {{3}} TotalAttempts: {{4}} TotalVideosWatched: {{5}}";
+            return "CurrentLevel: {0} LevelHeadShots: {1} TotalHeadShots: {2} SessionAttempts: {3} TotalAttempts: {4} TotalVideosWatched: {5}";
         }
     }
 
