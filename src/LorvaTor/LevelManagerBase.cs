@@ -83,7 +83,7 @@ namespace LorvaTor
 		{
 		}
 
-		#region ICOreLoopEvents
+		#region ICoreLoopEvents
 
 		public virtual void OnCoreLoop_Awake() { GlobalReset(); }
 		public virtual void OnCoreLoop_Start() { }
