@@ -111,11 +111,7 @@ namespace LorvaTor
             if (!m_IsAvailable)
             {
                 m_WaitingCount++;
-                yield return new WaitUntil(() =>
-                {
-                    var a = true;
-                    return m_IsAvailable == a;
-                });
+                yield return new WaitUntil(() => m_IsAvailable);
                 m_WaitingCount--;
             }
 
