@@ -1,5 +1,6 @@
-// G5-G10, through the start program's scenes with the commands a player types; then the rules they
-// rest on (damage and headshots, explosions, bullet counting, rage timing, boss size).
+// Firing, the sword, weapons, landmines, rage and the boss, through the start program's scenes
+// with the commands a player types; then the rules they rest on (damage and headshots, explosions,
+// bullet counting, rage timing, boss size).
 using System;
 using System.Linq;
 using LorvaTor;
@@ -53,7 +54,7 @@ namespace Tests
         static bool HeroReady() { return Hero.mhWeaponControls.fixHorizontal == false && Living().Length > 0 && Hero.activeFloor.floorId >= 1; }
 
         [Fact]
-        public void G5_HoldingAttack_FiresBullets_ThatKillEnemies_AndSpendsThem()
+        public void HoldingAttack_FiresBullets_ThatKillEnemies_AndSpendsThem()
         {
             using TestGame game = Started();
             WaitUntil(game, () => Living().Length > 0, 10f);
@@ -69,7 +70,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G5_Magazine_ReloadsWhenEmpty_AndFiringStopsAtZeroBullets()
+        public void Magazine_ReloadsWhenEmpty_AndFiringStopsAtZeroBullets()
         {
             using TestGame game = Started();
             WaitUntil(game, () => Living().Length > 0, 10f);
@@ -88,7 +89,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G6_SlashButton_SwingsTheSword_ThatKillsNearEnemies_ChargesRefillAfterCooldown()
+        public void SlashButton_SwingsTheSword_ThatKillsNearEnemies_ChargesRefillAfterCooldown()
         {
             using TestGame game = Started();
             WaitUntil(game, () => Living().Any(e => Mathf.Abs(e.transform.position.x - Hero.transform.position.x) < 2.2f && Mathf.Abs(e.transform.position.y - Hero.transform.position.y) < 0.5f), 15f);
@@ -107,7 +108,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G7_SwitchAndAim_CycleTheOpenedWeapons_AndSetTheFirearm()
+        public void SwitchAndAim_CycleTheOpenedWeapons_AndSetTheFirearm()
         {
             using TestGame game = Started();
             game.Run("wait 0.5");
@@ -123,7 +124,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G8_Landmine_PlacedOnAChosenStep_EnemySetsItOff_ButtonGreysAndReloads()
+        public void Landmine_PlacedOnAChosenStep_EnemySetsItOff_ButtonGreysAndReloads()
         {
             using TestGame game = Started();
             WaitUntil(game, () => Living().Length > 0, 10f);
@@ -150,7 +151,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G9_Headshots_StartRage_WithMusicCameraAndBulletBar_ForItsTime()
+        public void Headshots_StartRage_WithMusicCameraAndBulletBar_ForItsTime()
         {
             using TestGame game = Started();
             Fight(game, () => MrPlayerStateManager.getInstance().isRage, 40f, head: true);
@@ -167,7 +168,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G10_SecondLevel_SpecialEnemiesWithHealthBars_ThenTheBossWithItsWaves()
+        public void SecondLevel_SpecialEnemiesWithHealthBars_ThenTheBossWithItsWaves()
         {
             using TestGame first = new TestGame();
             first.Run("wait 0.5");

@@ -1,4 +1,4 @@
-// F1 (app launch) and F2 (remote settings), through the start program's own scenes.
+// App launch, analytics and remote settings, through the start program's own scenes.
 using LorvaTor;
 using Xunit;
 

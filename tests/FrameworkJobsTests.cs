@@ -1,4 +1,4 @@
-// Jobs F3-F18 (the framework's screens and services), through the start program's own scenes,
+// The framework's screens and services, through the start program's own scenes,
 // driven with the commands a player types.
 using System;
 using System.IO;
@@ -16,7 +16,7 @@ namespace Tests
         static StorageData Storage { get { return Managers.Instance.Global.Storage.StorageData; } }
 
         [Fact]
-        public void F3_Welcome_StartsTheGame_OpensSettings_AndAsksBeforeQuitting()
+        public void Welcome_StartsTheGame_OpensSettings_AndAsksBeforeQuitting()
         {
             using TestGame game = new TestGame();
             Assert.Contains("screen Screen_Welcome", game.Run("wait 1", "screen"));
@@ -33,7 +33,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F4_SettingsToggles_FlipStoredFlags_AndTheIconsFollow()
+        public void SettingsToggles_FlipStoredFlags_AndTheIconsFollow()
         {
             using TestGame game = new TestGame();
             string screen = game.Run("wait 1", "tap Settings Button", "wait 0.5", "tap Music Button Toggle", "tap SFX Button Toggle", "tap Vibration Button Toggle", "screen");
@@ -46,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F5_About_WebsiteAndStoreButtonsOpenTheirLinks()
+        public void About_WebsiteAndStoreButtonsOpenTheirLinks()
         {
             using TestGame game = new TestGame();
             string output = game.Run("wait 1", "tap Settings Button", "wait 0.5", "tap About Button", "wait 0.5", "tap Website", "tap Store");
@@ -55,7 +55,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F6_F16_Pause_SoundStarAndClose_ThenRestartReloadsTheMainScene()
+        public void Pause_SoundStarAndClose_ThenRestartReloadsTheMainScene()
         {
             using TestGame game = new TestGame();
             // A pause event on the welcome screen does not halt the game that starts next.
@@ -81,7 +81,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F7_Continue2_VideoContinues_RunningOutEndsTheGame()
+        public void Continue2_VideoContinues_RunningOutEndsTheGame()
         {
             using TestGame game = new TestGame("{\"IsVideosEnabled\": true}");
             game.Run("wait 4", "tap Start Button", "tap OnGame_OnGamePreOver", "wait 0.5");
@@ -100,7 +100,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F8_EscapeOpensTheQuitDialog_NoResumes_YesQuits()
+        public void EscapeOpensTheQuitDialog_NoResumes_YesQuits()
         {
             using TestGame game = new TestGame();
             game.Run("wait 1", "tap Start Button");
@@ -118,7 +118,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F9_StorageSurvivesARestartOfTheProgram()
+        public void StorageSurvivesARestartOfTheProgram()
         {
             using TestGame game = new TestGame();
             game.Run("wait 1", "tap Settings Button", "wait 0.5", "tap Music Button Toggle");
@@ -128,7 +128,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F11_FiveTapsOnTheTrigger_ShowTheAdsDebugButtons_WhichCallTheAdsManager()
+        public void FiveTapsOnTheTrigger_ShowTheAdsDebugButtons_WhichCallTheAdsManager()
         {
             using TestGame game = new TestGame("{\"IsAdsDebugEnabled\": true, \"IsInterstitialEnabled\": true, \"IsVideosEnabled\": true}");
             game.Run("wait 4");
@@ -148,7 +148,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F12_PurchaseIsDeclined_ThroughTheIAPEvents_RestoreRestoresNothing()
+        public void PurchaseIsDeclined_ThroughTheIAPEvents_RestoreRestoresNothing()
         {
             using TestGame game = new TestGame();
             IapListener listener = new GameObject("IAP listener").AddComponent<IapListener>();
@@ -160,7 +160,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F13_F14_Gift_ReadyShowsClaim_ClaimingSchedulesTheNotification_AndRestartsTheTimer()
+        public void Gift_ReadyShowsClaim_ClaimingSchedulesTheNotification_AndRestartsTheTimer()
         {
             using TestGame game = new TestGame();
             Assert.Contains("text Gift Text: CLAIM!", game.Run("wait 1", "screen"));
@@ -171,7 +171,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F15_GesturesOnAnInputObject_ReachTheMouseListeners()
+        public void GesturesOnAnInputObject_ReachTheMouseListeners()
         {
             using TestGame game = new TestGame();
             game.Run("wait 1");
@@ -186,7 +186,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F17_DebugEventButtons_CallTheEventTheyAreNamedBy()
+        public void DebugEventButtons_CallTheEventTheyAreNamedBy()
         {
             using TestGame game = new TestGame();
             game.Run("wait 1", "tap OnGame_Start");
@@ -197,7 +197,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F18_EditorButtons_OpenLinks_ReadAndWriteTheManifest_AndSetTheFacebookAppId()
+        public void EditorButtons_OpenLinks_ReadAndWriteTheManifest_AndSetTheFacebookAppId()
         {
             string assets = Path.Combine(Path.GetTempPath(), "game-assets-" + Guid.NewGuid().ToString("N"));
             string manifest = Path.Combine(assets, "Plugins", "Android", "AndroidManifest.xml");

@@ -1,4 +1,4 @@
-// The rules the framework's jobs rest on: the message box's buttons and queue, the scene and storage events.
+// The rules the framework's screens and services rest on: the message box's buttons and queue, the scene and storage events.
 using System.Collections.Generic;
 using LorvaTor;
 using UnityEngine;

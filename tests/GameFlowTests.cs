@@ -1,4 +1,5 @@
-// G11-G18 and F7's two continue screens, through the start program's scenes with the
+// Death and continue, game over, level complete, pause, bullets, upgrades, audio and the
+// framework's two continue screens, through the start program's scenes with the
 // commands a player types; then the rules they rest on (continue and revive, attempts and the
 // interstitial counter, level advance saved, upgrade costs).
 using System.Linq;
@@ -31,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G11_Death_ContinueCountsDownInUnscaledTime_VideoRevives_SecondDeathEndsTheGame()
+        public void Death_ContinueCountsDownInUnscaledTime_VideoRevives_SecondDeathEndsTheGame()
         {
             using TestGame game = Started(VideosOn);
             WaitForDeath(game);
@@ -51,7 +52,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G12_DeathWithNoVideo_GameOverSoundCanvasAndAttempts_PlayAgainReloadsAndStarts()
+        public void DeathWithNoVideo_GameOverSoundCanvasAndAttempts_PlayAgainReloadsAndStarts()
         {
             using TestGame game = Started();
             WaitForDeath(game);
@@ -75,7 +76,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G13_G14_LevelComplete_NextLevelIsSaved_WithBestScoreAndHeadshots()
+        public void LevelComplete_NextLevelIsSaved_WithBestScoreAndHeadshots()
         {
             using TestGame game = Started();
             for (int floor = 1; floor <= 3; floor++)
@@ -100,7 +101,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G15_PauseButtonHaltsAndResumes()
+        public void PauseButtonHaltsAndResumes()
         {
             using TestGame game = Started();
             Assert.Contains("text Title: Pause", game.Run("tap Pause Button", "wait 0.5", "screen"));
@@ -110,7 +111,7 @@ namespace Tests
         }
 
         [Fact]
-        public void F7_Continue1ShowsTheScore_VideoContinues_Continue2ClosingEndsTheGame()
+        public void Continue1ShowsTheScore_VideoContinues_Continue2ClosingEndsTheGame()
         {
             using TestGame game = Started(VideosOn);
             Managers.Instance.Global.Menu.ContinueScreenName = "Screen_Continue1";
@@ -130,7 +131,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G16_AddBullets_ByVideo_ByHeadshots_AndByAmmoOnTheStairs()
+        public void AddBullets_ByVideo_ByHeadshots_AndByAmmoOnTheStairs()
         {
             using TestGame game = Started(VideosOn);
             int before = Bullets;
@@ -152,7 +153,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G17_UpgradeWindow_BuysMagazineAndNextWeaponWithHeadshots_Saved()
+        public void UpgradeWindow_BuysMagazineAndNextWeaponWithHeadshots_Saved()
         {
             using TestGame game = Started();
             Headshots.headshotTotalCount = 60;
@@ -176,7 +177,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G18_AudioButtonsMute_LanguageButtonSwitchesTexts_BothSaved()
+        public void AudioButtonsMute_LanguageButtonSwitchesTexts_BothSaved()
         {
             using TestGame game = Started();
             string muted = game.Run("tap Pause Button", "wait 0.1", "tap Music Mute Button", "screen");

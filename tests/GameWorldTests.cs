@@ -1,5 +1,5 @@
-// G1-G4, through the start program's own scenes; then the rules they rest on
-// (floor generation, entity states).
+// The game's boot, floors, hero and enemies, through the start program's own scenes; then the
+// rules they rest on (floor generation, entity states).
 using System;
 using System.Linq;
 using System.Reflection;
@@ -28,7 +28,7 @@ namespace Tests
         static EnemyBase[] Enemies() { return UnityEngine.Object.FindObjectsOfType<EnemyBase>(); }
 
         [Fact]
-        public void G1_GameBoot_PlaysMusic01_SetsLevelColourAndCamera()
+        public void GameBoot_PlaysMusic01_SetsLevelColourAndCamera()
         {
             using TestGame game = NewGame();
             string screen = game.Run("wait 0.5", "screen");
@@ -41,7 +41,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G2_World_FloorsWithStairsAmmoAndBarrels_CameraFollowsHero()
+        public void World_FloorsWithStairsAmmoAndBarrels_CameraFollowsHero()
         {
             using TestGame game = NewGame();
             string screen = game.Run("wait 0.5", "screen");
@@ -67,7 +67,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G3_Hero_ClimbsToAttackSpot_ThenClimbsOnWhenFloorIsCleared()
+        public void Hero_ClimbsToAttackSpot_ThenClimbsOnWhenFloorIsCleared()
         {
             using TestGame game = NewGame();
             StartGame(game);
@@ -87,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G4_Enemies_SpawnAroundHero_AndWalkToIt_DownTheStairs()
+        public void Enemies_SpawnAroundHero_AndWalkToIt_DownTheStairs()
         {
             using TestGame game = NewGame();
             StartGame(game);
