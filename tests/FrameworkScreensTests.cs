@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class FrameworkJobsTests
+    public class FrameworkScreensTests
     {
         static eGameState State { get { return Managers.Instance.Global.Game.GameState; } }
         static StorageData Storage { get { return Managers.Instance.Global.Storage.StorageData; } }
