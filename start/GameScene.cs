@@ -170,10 +170,10 @@ namespace Start
             box.size = new Vector2(0.6f, 1.2f);
             box.offset = new Vector2(0f, 0.6f);
             box.isTrigger = true;
-            ProtectHero hero = go.AddComponent<ProtectHero>();
-            hero.velocity = 3f;
-            hero.attackPositionX = 2f;
-            hero.mhSprite = GamePrefabs.Character(go, "Sprite", false).GetComponent<MHSprite>();
+            ProtectHero protector = go.AddComponent<ProtectHero>();
+            protector.velocity = 3f;
+            protector.attackPositionX = 2f;
+            protector.mhSprite = GamePrefabs.Character(go, "Sprite", false).GetComponent<MHSprite>();
         }
 
         static void Spawners(GameAssets a)
