@@ -52,7 +52,7 @@ public class EntityStateGotoStairsStep : EntityStateBase
         }
     }
     
-    public EntityStateGotoStairsStep(EntityBase aEntityBase) : base(aEntityBase, "EntityStateGotoStairsDown") {
+    public EntityStateGotoStairsStep(EntityBase aEntityBase) : base(aEntityBase, "EntityStateGotoStairsStep") {
         
     }
 
