@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine)
         {
-            foreach (Coroutine c in m_Coroutines) { if (c.m_Routine == routine) { c.Stop(); } }
+            foreach (Coroutine c in m_Coroutines.ToArray()) { if (c.m_Routine == routine) { c.Stop(); } }
         }
 
         public void StopCoroutine(Coroutine routine)
